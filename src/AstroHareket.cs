@@ -239,7 +239,7 @@ public class AstroHareket : MonoBehaviour
         // network.
         if (!anim.GetBool("eat"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 SaldirAnimasyon();
             }
@@ -256,7 +256,7 @@ public class AstroHareket : MonoBehaviour
     {
         if (!anim.GetBool("walk"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 YurumeAnimasyon();
             }
@@ -273,7 +273,7 @@ public class AstroHareket : MonoBehaviour
     {
         if (anim.GetBool("walk") || anim.GetBool("eat") || anim.GetBool("die"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 IdleAnimasyon();
             }

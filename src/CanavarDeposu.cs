@@ -35,7 +35,7 @@ public class CanavarDeposu : MonoBehaviour
         myTranform = transform;
         photonView = GetComponent<PhotonView>();
 
-        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.OFFLINE)
+        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
             Baslangic();
         }
@@ -45,7 +45,7 @@ public class CanavarDeposu : MonoBehaviour
 
     public void Baslangic()
     {
-        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.OFFLINE)
+        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
             for (int i = 0; i < ZombiSayisi; i++)
             {

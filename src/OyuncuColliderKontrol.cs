@@ -66,6 +66,7 @@ public class OyuncuColliderKontrol : MonoBehaviour {
 
 			//ALTIN TOPLADI
 			if (col.name.Contains ("Altin")) {
+				OyunIciStaticDegiskenler.ToplanilanAltin++;
 				Destroy (col.gameObject);
 			}
 
@@ -99,6 +100,7 @@ public class OyuncuColliderKontrol : MonoBehaviour {
 
 			//ALTIN TOPLADI
 			if (col.name.Contains ("Altin")) {
+				OyunIciStaticDegiskenler.ToplanilanAltin++;
 				Destroy (col.gameObject);
 			}
 

@@ -233,7 +233,7 @@ public class RunnerHareket : MonoBehaviour
         // Sends the attack state only when it is not already set, to avoid repeat RPCs.
         if (!anim.GetBool("eat"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 SaldirAnimasyon();
             }
@@ -253,7 +253,7 @@ public class RunnerHareket : MonoBehaviour
     {
         if (!anim.GetBool("walk"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 YurumeAnimasyon();
             }
@@ -274,7 +274,7 @@ public class RunnerHareket : MonoBehaviour
     {
         if (anim.GetBool("walk") || anim.GetBool("eat") || anim.GetBool("die"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 IdleAnimasyon();
             }

@@ -115,15 +115,14 @@ public class UIAyarlar : MonoBehaviour {
 	}
 
 	public void SesDurumunuDegistir(){
-		// This toggle writes 0 or 1 into the same key the percentage buttons use, so 1 shows as
-		// "%1".
-		PlayerPrefs.SetInt(PREF_SES,PlayerPrefs.GetInt(PREF_SES, 1)==1? 0:1);
+		// Turns the sound off (0), or back on at full level (100), in the key the percentage buttons use.
+		PlayerPrefs.SetInt(PREF_SES,PlayerPrefs.GetInt(PREF_SES, 100)==0? 100:0);
 		AyarlarUpdate();
 		MenuSesleri.instance.Cal (MenuSesleri.instance.ButonClick);
 	}
 
 	public void MuzikDurumunuDegistir(){
-		PlayerPrefs.SetInt(PREF_MUZIK,PlayerPrefs.GetInt(PREF_MUZIK, 1)==1? 0:1);
+		PlayerPrefs.SetInt(PREF_MUZIK,PlayerPrefs.GetInt(PREF_MUZIK, 100)==0? 100:0);
 		AyarlarUpdate();
 		MenuSesleri.instance.Cal (MenuSesleri.instance.ButonClick);
 	}

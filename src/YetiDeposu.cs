@@ -27,7 +27,7 @@ public class YetiDeposu : MonoBehaviour
 		{
 			for (int i = 0; i < 100; i++) 
 			{		 
-				Instantiate(YetiPrefab, myTranform.position, Quaternion.identity);
+				YetiEkle(Instantiate(YetiPrefab, myTranform.position, Quaternion.identity).transform);
 			}
 		}
 		else if (PhotonNetwork.isMasterClient)

@@ -222,14 +222,14 @@ public class YetiHaraket : MonoBehaviour
 
 
     /// <summary>
-    /// With no main-menu check, any mode other than TEK_KISILIK sends the RPC.
+    /// With no main-menu check, any mode other than SINGLEPLAYER sends the RPC.
     /// </summary>
     void SaldirAnimasyonGec()
     {
 
         if (!anim.GetBool("eat"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 SaldirAnimasyon();
             }
@@ -245,7 +245,7 @@ public class YetiHaraket : MonoBehaviour
     {
         if (!anim.GetBool("walk"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 YurumeAnimasyon();
             }
@@ -261,7 +261,7 @@ public class YetiHaraket : MonoBehaviour
     {
         if (anim.GetBool("walk") || anim.GetBool("eat") || anim.GetBool("die"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 IdleAnimasyon();
             }

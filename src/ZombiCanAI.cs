@@ -52,7 +52,7 @@ public class ZombiCanAI : MonoBehaviour
     public void HasarAl(int Silah_no,string damageVerenOyuncu)
     {
 
-        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
            HasarAlP(SilahDamage(Silah_no), damageVerenOyuncu);
         }
@@ -143,7 +143,7 @@ public class ZombiCanAI : MonoBehaviour
 
     void OlduruldugunuBildir(string damageVerenOyuncu)
     {
-        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
             OldurulenZombiCesidiniArttir();
         }

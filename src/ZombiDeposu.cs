@@ -27,7 +27,7 @@ public class ZombiDeposu : MonoBehaviour
 		{
 			for (int i = 0; i < 100; i++) 
 			{		 
-				Instantiate(ZombiPrefab[UnityEngine.Random.Range(0, ZombiPrefab.Length)], myTranform.position, Quaternion.identity);
+				ZombiEkle(Instantiate(ZombiPrefab[UnityEngine.Random.Range(0, ZombiPrefab.Length)], myTranform.position, Quaternion.identity).transform);
 			}
 		}
 		else if (PhotonNetwork.isMasterClient)

@@ -69,7 +69,7 @@ public class ZombiGenarator : MonoBehaviour {
         }
         //***SINGLEPLAYER****
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER) {
-
+            Invoke("ZombiCikart", DirektCikarmaGecikme);
         }
         //***MULTIPLAYER***
         else {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Chases the nearest player along A* paths, turning toward each waypoint and switching between
 /// walk and attack animations on a timer.
 /// </summary>
-public class AstroHareket : MonoBehaviour
+public class SkeletonHaraket : MonoBehaviour
 {
     Seeker seeker;
     public Path path;
@@ -69,7 +69,7 @@ public class AstroHareket : MonoBehaviour
     [PunRPC]
     void ZombiCesidiniEkle()
     {
-        CanavarDeposu.ZombiEkle(myTransform);
+        CanavarDeposu.SkeletonEkle(myTransform);
     }
 
     void Baslangic()
@@ -256,7 +256,7 @@ public class AstroHareket : MonoBehaviour
 
         if (!anim.GetBool("eat"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 SaldirAnimasyon();
             }
@@ -276,7 +276,7 @@ public class AstroHareket : MonoBehaviour
     {
         if (!anim.GetBool("walk"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 YurumeAnimasyon();
             }
@@ -301,7 +301,7 @@ public class AstroHareket : MonoBehaviour
     {
         if (anim.GetBool("walk") || anim.GetBool("eat") || anim.GetBool("die"))
         {
-            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.TEK_KISILIK)
+            if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
             {
                 IdleAnimasyon();
             }

@@ -1,0 +1,104 @@
+// Unity engine stand-in: the built-in components the game uses: renderers, camera, audio and the
+// Animator. Root motion: a controller holds, per bool parameter, the speed at which its clip moves
+// the object forward; the Animator applies it times its speed while that bool is set.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public partial class Component
+    {
+        /// <summary>Per-frame work of a built-in component (animation, physics), after the scripts' Update.</summary>
+        internal virtual void EngineUpdate() { }
+    }
+
+    public class Renderer : Component
+    {
+        [SerializeField] internal bool enabledValue = true;
+        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Color color = Color.white;
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get { var go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); }
+        }
+        public Ray ScreenPointToRay(Vector3 point) { return new Ray(transform.position, transform.forward); }
+    }
+
+    public class Sprite : Object
+    {
+        public Sprite() { }
+        public Sprite(string name) { this.name = name; }
+    }
+
+    public class AudioClip : Object
+    {
+        public AudioClip() { }
+        public AudioClip(string name) { this.name = name; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1;
+        public bool loop;
+        /// <summary>The clips this source played, in order.</summary>
+        public readonly List<AudioClip> Played = new List<AudioClip>();
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = clip != null; Played.Add(clip); }
+        public void Stop() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { Played.Add(c); }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        /// <summary>Per bool parameter, the forward speed (units a second) of the clip it plays.</summary>
+        public Dictionary<string, float> moveSpeeds = new Dictionary<string, float>();
+    }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        RuntimeAnimatorController baseController;
+        public AnimatorOverrideController() { }
+        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return baseController; }
+            set { baseController = value; moveSpeeds = new Dictionary<string, float>(value.moveSpeeds); }
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        [SerializeField] RuntimeAnimatorController controller;
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1;
+        public bool applyRootMotion = true;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; } }
+
+        public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && v is bool b && b; }
+        public void SetBool(string n, bool v) { parameters[n] = v; }
+        public int GetInteger(string n) { return parameters.TryGetValue(n, out object v) && v is int i ? i : 0; }
+        public void SetInteger(string n, int v) { parameters[n] = v; }
+        public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) && v is float f ? f : 0; }
+        public void SetFloat(string n, float v) { parameters[n] = v; }
+        public void SetTrigger(string n) { parameters[n] = true; }
+
+        internal override void EngineUpdate()
+        {
+            if (!enabled || controller == null || !applyRootMotion) return;
+            float forward = controller.moveSpeeds.Where(p => GetBool(p.Key)).Sum(p => p.Value);
+            if (forward != 0) transform.Translate(Vector3.forward * forward * speed * Time.deltaTime, Space.Self);
+        }
+    }
+}
