@@ -30,6 +30,7 @@ public abstract class OyunTesti : IDisposable
         OyunDurumKontrol.OYUN_MOD = OyunDurumKontrol.OyunMod.SINGLEPLAYER;
         OyunDurumKontrol.OYUN_DURUM = OyunDurumKontrol.OyunDurum.MENU;
         UITekOyunculu.SECILEN_HARITA_NO = -1;
+        foreach (var liste in new[] { CanavarDeposu.Zombiler, CanavarDeposu.Yetiler, CanavarDeposu.Astrolar, CanavarDeposu.Skeletonlar }) liste.Clear();
         Konsol = new Konsol(Cikti, Engine.Step);
         Engine.LoadScene("AnaMenu");
         Engine.Step();
