@@ -35,6 +35,7 @@ namespace OyunHost
             var konsol = new Konsol(Console.Out, n => { for (int i = 0; i < n && !Engine.QuitRequested; i++) Kare(); });
             Konsol.SahneleriKaydet();
             Engine.LoadScene(args.Length > 0 ? args[0] : "AnaMenu");
+            Kare();
             while (!Engine.QuitRequested)
             {
                 if (satirlar.TryTake(out string satir))
