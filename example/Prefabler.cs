@@ -60,7 +60,7 @@ namespace OyunHost
             go.tag = "MERMI";
             go.AddComponent<MeshRenderer>();
             go.AddComponent<Rigidbody>().useGravity = false;
-            Collider<SphereCollider>(go, true, 0.1f);
+            Collider<SphereCollider>(go, true, 0.3f);
             return go;
         }
 

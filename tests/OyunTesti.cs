@@ -59,6 +59,26 @@ public abstract class OyunTesti : IDisposable
         return CanavarGenarator.BuLevelinZombileriTransform.Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
     }
 
+    /// <summary>Waits for the wave's first monster and puts it at that place, facing the player.</summary>
+    protected Transform CanavarKoy(Vector3 yer, string tur = null, bool dursun = true)
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            var canavar = AktifCanavarlar().FirstOrDefault(c => tur == null || c.name.StartsWith(tur));
+            if (canavar != null)
+            {
+                canavar.transform.position = yer;
+                canavar.transform.LookAt(Vector3.zero);
+                if (dursun) canavar.GetComponent<ZombiOzellikler>().HareketHizi = 0;
+                return canavar.transform;
+            }
+            Konsol.Calistir("wait 0.1");
+        }
+        throw new Xunit.Sdk.XunitException("no monster came out");
+    }
+
+    protected static float CanBari(Transform canavar) { return canavar.GetComponent<ZombiCanAI>().CanImage.fillAmount; }
+
     public void Dispose()
     {
         Console.SetOut(eskiCikti);
