@@ -109,6 +109,7 @@ namespace OyunHost
             cikti.WriteLine("--- " + Engine.ActiveScene);
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == "Canvas" && t.parent == null))
                 Yaz(canvas, "Canvas");
+            cikti.WriteLine("===");
             cikti.Flush();
         }
 

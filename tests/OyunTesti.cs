@@ -79,7 +79,7 @@ public abstract class OyunTesti : IDisposable
 
     protected static float CanBari(Transform canavar) { return canavar.GetComponent<ZombiCanAI>().CanImage.fillAmount; }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Console.SetOut(eskiCikti);
         File.Delete(Prefs);

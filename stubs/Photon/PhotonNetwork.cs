@@ -30,7 +30,7 @@ public static class PhotonNetwork
     internal static int MasterId;
     static TcpClient client;
     static StreamWriter writer;
-    static readonly ConcurrentQueue<JsonObject> incoming = new ConcurrentQueue<JsonObject>();
+    static ConcurrentQueue<JsonObject> incoming = new ConcurrentQueue<JsonObject>();
     static readonly List<JsonObject> waiting = new List<JsonObject>();
     static readonly Dictionary<int, PhotonView> views = new Dictionary<int, PhotonView>();
     static int nextSceneView, nextInstance, sceneOfViews = -1;
@@ -62,15 +62,18 @@ public static class PhotonNetwork
         var stream = client.GetStream();
         writer = new StreamWriter(stream) { AutoFlush = true };
         var reader = new StreamReader(stream);
+        // Each connection has its own queue, so nothing of an old connection reaches a new one.
+        var queue = incoming = new ConcurrentQueue<JsonObject>();
+        waiting.Clear();
         var thread = new Thread(() =>
         {
             try
             {
                 string line;
-                while ((line = reader.ReadLine()) != null) incoming.Enqueue(JsonNode.Parse(line).AsObject());
+                while ((line = reader.ReadLine()) != null) queue.Enqueue(JsonNode.Parse(line).AsObject());
             }
             catch (Exception) { }
-            incoming.Enqueue(new JsonObject { ["ev"] = "closed" });
+            queue.Enqueue(new JsonObject { ["ev"] = "closed" });
         }) { IsBackground = true };
         thread.Start();
         connected = true;
@@ -85,6 +88,7 @@ public static class PhotonNetwork
         try { client.Close(); } catch (Exception) { }
         client = null;
         writer = null;
+        incoming = new ConcurrentQueue<JsonObject>();
         bool was = connected;
         connected = false;
         room = null;
@@ -213,10 +217,13 @@ public static class PhotonNetwork
         bool buffered = target == PhotonTargets.AllBuffered || target == PhotonTargets.OthersBuffered || target == PhotonTargets.AllBufferedViaServer;
         bool local = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || target == PhotonTargets.AllViaServer
             || target == PhotonTargets.AllBufferedViaServer || (target == PhotonTargets.MasterClient && (room == null || isMasterClient));
+        // Sent before it runs here, so the others get it before anything that running it sends.
+        if (room != null && !(target == PhotonTargets.MasterClient && isMasterClient))
+        {
+            var data = new JsonObject { ["view"] = view.viewID, ["method"] = method, ["args"] = new JsonArray(args.Select(Pack).ToArray()) };
+            Send(Event("rpc", buffered, target == PhotonTargets.MasterClient ? "master" : "others", data));
+        }
         if (local) view.RunRpc(method, args);
-        if (room == null || (target == PhotonTargets.MasterClient && isMasterClient)) return;
-        var data = new JsonObject { ["view"] = view.viewID, ["method"] = method, ["args"] = new JsonArray(args.Select(Pack).ToArray()) };
-        Send(Event("rpc", buffered, target == PhotonTargets.MasterClient ? "master" : "others", data));
     }
 
     static JsonObject Event(string kind, bool buffered, string to, JsonObject data)

@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// J6, J7, J19, J20: connecting, rooms, the lobby and networked play.
+public class CokOyunculuTestleri : CokOyunculuTesti
+{
+    [Fact]
+    public void J6_BaglanirSunucuYoksaHataVerir()
+    {
+        Assert.Contains("YuklemeText: Connecting", Ben("tap UIAnaMenu.CokOyunculuAc"));
+        Assert.Contains("AltMenu_SecmeButonlari/CREATEGAME: CREATE GAME", BenBekle("Menu_CokOyunculu", 2));
+        Assert.Equal(OyunDurumKontrol.OyunMod.MULTIPLAYER, OyunDurumKontrol.OYUN_MOD);
+        PhotonNetwork.Disconnect();
+        System.Environment.SetEnvironmentVariable("PHOTON_SERVER", "127.0.0.1:1");
+        string ekran = Calistir("tap UICokOyunculuMenu.AnaMenuyeDon", "tap UIAnaMenu.CokOyunculuAc", "wait 4.5");
+        Assert.DoesNotContain("CAN NOT CONNECT", ekran);
+        Assert.Contains("Menu_Hata/Mesaj: WE CAN NOT CONNECT TO SERVER.PLEASE CHECK YOUR INTERNET CONNECTION.", Calistir("wait 0.6"));
+        Assert.False(PhotonNetwork.connected);
+    }
+
+    [Fact]
+    public void J7_AdlaKurulanOdayaAdlaKatilinirHaritaGelir()
+    {
+        using (var kuran = OdaKuran("Oda1", harita: 1))
+        {
+            Katil("Oda1");
+            Assert.Equal("CokOyunculu", Engine.ActiveScene);
+            Assert.Equal("Oda1", PhotonNetwork.room.name);
+            Assert.Equal(2, PhotonNetwork.room.playerCount);
+            Assert.Equal(1, UITekOyunculu.SECILEN_HARITA_NO);
+            Assert.True(Nesne("Harita1") != null && Nesne("Harita0") == null);
+        }
+    }
+
+    [Fact]
+    public void J7_KatilmaVeKurmaHatalari()
+    {
+        using (var kuran = OdaKuran("Oda1"))
+        {
+            Ben("tap UIAnaMenu.CokOyunculuAc", "wait 0.5", "tap UICokOyunculuMenu.OyunaKatilMenuAc", "type katinacakOda Yok", "tap UICokOyunculuMenu.OyunaKatil");
+            Assert.Contains("Menu_Hata/Mesaj: THERE IS NO GAME AVAIBLE.", BenBekle("Menu_Hata", 6));
+            Ben("tap UIHataMenu.Kapat", "tap UICokOyunculuMenu.OyunKurMenuAc", "type OyunAdi Oda1", "tap UICokOyunculuMenu.OyunKur");
+            Assert.Contains("Menu_Hata/Mesaj: GAME CREATING FAILED.", BenBekle("Menu_Hata", 6));
+            Ben("tap UIHataMenu.Kapat", "tap UICokOyunculuMenu.RastgeleOyunaKatil");
+            BenBekle("Menu_MultiplayerGiris", 3);
+            Assert.Equal("Oda1", PhotonNetwork.room.name);
+        }
+        // The room is full now it is gone; with no open room a random join fails.
+        PhotonNetwork.Disconnect();
+        Engine.LoadScene("AnaMenu");
+        Ben("wait 0.1", "tap UIAnaMenu.CokOyunculuAc", "wait 0.5", "tap UICokOyunculuMenu.RastgeleOyunaKatil");
+        Assert.Contains("THERE IS NO GAME AVAIBLE.", BenBekle("Menu_Hata", 6));
+    }
+
+    [Fact]
+    public void J19_LobiIsimlerHazirVeSohbet()
+    {
+        using (var kuran = OdaKuran("Lobi"))
+        {
+            kuran.Yaz("type GonderilecekText merhaba", "tap UIMultiplayerGiris.YaziGonder");
+            string ekran = Katil("Lobi");
+            ekran = BenBekle("OyuncuIsmi1:  Player 2");
+            Assert.Contains("ChatText:  Player 1 : merhaba", BenBekle("OyuncuIsmi0:  Player 1"));
+            Ben("type GonderilecekText selam", "tap UIMultiplayerGiris.YaziGonder", "tap UIMultiplayerGiris.ChangeReadyState");
+            ekran = kuran.Bekle("OyuncuReady1: READY");
+            Assert.Contains("OyuncuIsmi1:  Player 2", ekran);
+            Assert.Contains("Player 2 : selam", ekran);
+            Assert.Contains("OyuncuNotReady0: NOT READY", ekran);
+            kuran.Yaz("tap UIMultiplayerGiris.ChangeReadyState");
+            Assert.Contains("LevelGecisText: GET READY !", BenBekle("LevelGecisText: GET READY !"));
+            Assert.Equal(2, Referanslar.OYUNCULAR.Count);
+            Assert.Contains("Menu_Oyun/CAN_TEXT: 100", kuran.Ekran());
+            Ben("tap UIMultiplayerGiris.AnaMenuyeDon", "wait 0.2");
+            Assert.Equal("AnaMenu", Engine.ActiveScene);
+        }
+    }
+}
