@@ -75,4 +75,51 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             Assert.Equal("AnaMenu", Engine.ActiveScene);
         }
     }
+
+    [Fact]
+    public void J20_AgUzerindenOyun()
+    {
+        using (var kuran = OdaKuran("Ag"))
+        {
+            Katil("Ag");
+            Ben("tap UIMultiplayerGiris.ChangeReadyState");
+            kuran.Bekle("OyuncuReady1: READY");
+            kuran.Yaz("tap UIMultiplayerGiris.ChangeReadyState");
+            BenBekle("Menu_Oyun/CAN_TEXT: 100");
+            for (int i = 0; i < 20 && Referanslar.OYUNCULAR.Count < 2; i++) Ben("wait 0.1");
+            var benim = Referanslar.OYUNCULAR.Single(t => t.GetComponent<PhotonView>().isMine);
+            var onun = Referanslar.OYUNCULAR.Single(t => t != benim);
+
+            Vector3 once = onun.position;
+            kuran.Yaz("set UIOyunIci.POZISYON_BUTON 0 0 1", "wait 1", "set UIOyunIci.POZISYON_BUTON 0 0 0");
+            kuran.Ekran();
+            Ben("wait 1");
+            Assert.True(Vector3.Distance(once, onun.position) > 2.5f, "the other player's position follows its owner");
+
+            Transform canavar = null;
+            for (int i = 0; i < 120 && canavar == null; i++) { Ben("wait 0.1"); canavar = AktifCanavarlar().Select(c => c.transform).FirstOrDefault(); }
+            Assert.NotNull(canavar);
+            Ben("wait 1");
+            Assert.True(Vector3.Distance(canavar.position, Vector3.zero) < 20, "the master's monster came out here too");
+
+            // This player dies; its camera follows the other, and it comes back at the end of the level.
+            benim.GetComponent<PhotonView>().RPC("DarbeAl", PhotonTargets.All, 200f);
+            Ben("wait 0.2");
+            Assert.Single(Referanslar.OYUNCULAR);
+            Assert.Same(onun, Bul<OyuncuKameraTakip>().oyuncuTransform);
+            for (int i = 0; i < 300 && Referanslar.OYUNCULAR.Count < 2; i++)
+            {
+                foreach (var c in AktifCanavarlar())
+                    for (int k = 0; k < 3; k++) c.GetComponent<ZombiCanAI>().HasarAl(7, " Player 2");
+                Ben("wait 0.1");
+            }
+            Assert.Equal(2, Referanslar.OYUNCULAR.Count);
+            Assert.Contains("Text_SuankiLevel: 2", kuran.Ekran());
+
+            // Both dead: the scene starts again, with the lobby.
+            foreach (var oyuncu in Referanslar.OYUNCULAR.ToList()) oyuncu.GetComponent<PhotonView>().RPC("DarbeAl", PhotonTargets.All, 200f);
+            BenBekle("Menu_MultiplayerGiris", 3);
+            kuran.Bekle("Menu_MultiplayerGiris", 3);
+        }
+    }
 }
