@@ -58,7 +58,7 @@ public class MenuTestleri : OyunTesti
         ekran = Calistir("tap UIStore.SilahDegistir 0");
         Assert.Contains("AltinSayisi: 250", ekran);
         Assert.Contains("SilahSatinAl0: EQUIP", ekran);
-        Assert.Equal(0, PlayerPrefs.GetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO));
+        Assert.Equal(0, PlayerPrefs.GetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, -1));
         Assert.True(Nesne("StoreOyuncu").transform.FindChild("Silah0").gameObject.activeSelf);
         Calistir("tap UIStore.SilahDegistir 5");
         Assert.Equal("GeriDonButonClick", Calinan().Last());
@@ -70,7 +70,7 @@ public class MenuTestleri : OyunTesti
         ekran = Calistir("tap UIStore.KarakterSatinAlOnClick");
         Assert.Contains("KiyafetSatinAl: EQUIPED", ekran);
         Assert.Contains("AltinSayisi: 150", ekran);
-        Assert.Equal(0, PlayerPrefs.GetInt(UIStore.PREF_OYUNCU_KIYAFET));
+        Assert.Equal(0, PlayerPrefs.GetInt(UIStore.PREF_OYUNCU_KIYAFET, -1));
 
         ekran = Calistir("tap UIStore.AltMenuSec 2", "tap UIStore.PerkSecButon 2");
         Assert.Contains("PerkSatinAl2: EQUIPED", ekran);

@@ -74,7 +74,7 @@ public class OyunTestleri : OyunTesti
         Assert.Contains("Text_Sonuc: YOU ARE DEAD", ekran);
         Assert.Contains("Text_ToplanilanAltin: 3", ekran);
         Assert.Contains("Text_OldurulenZombi: 0", ekran);
-        Assert.Equal(3, PlayerPrefs.GetInt(UIStore.PREF_ALTIN_SAYISI));
+        Assert.Equal(3, PlayerPrefs.GetInt(UIStore.PREF_ALTIN_SAYISI, -1));
         ekran = Calistir("tap UIOyunBitis.AnaMenuyeDon", "wait 0.1", "tap UIAnaMenu.TekOyunculuAc");
         Assert.Equal("AnaMenu", Engine.ActiveScene);
         Assert.Contains("HaritaLevel0: Level 1", ekran);

@@ -18,14 +18,11 @@ public static class PhotonNetwork
     public static bool autoCleanUpPlayerObjects = true;
     public static PhotonLogLevel logLevel;
     public static string playerName = "";
-    public static int sendRateOnSerialize = 10;
 
     public static bool connected { get; private set; }
     public static Room room { get; private set; }
     public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1, "");
     public static bool isMasterClient { get { return room != null && player.ID == MasterId; } }
-    public static PhotonPlayer masterClient { get { return Player(MasterId); } }
-    public static PhotonPlayer[] playerList { get { return room == null ? new PhotonPlayer[0] : room.Players.ToArray(); } }
 
     internal static int MasterId;
     static TcpClient client;
@@ -56,7 +53,7 @@ public static class PhotonNetwork
         catch (SocketException)
         {
             client = null;
-            Broadcast("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
+            Broadcast("OnFailedToConnectToPhoton");
             return false;
         }
         var stream = client.GetStream();
@@ -119,14 +116,6 @@ public static class PhotonNetwork
         if (!connected) return false;
         Send(new JsonObject { ["op"] = "random", ["name"] = playerName });
         return true;
-    }
-
-    public static void LeaveRoom()
-    {
-        if (room == null) return;
-        Send(new JsonObject { ["op"] = "leave" });
-        room = null;
-        Broadcast("OnLeftRoom");
     }
 
     static void Send(JsonObject message)
@@ -261,9 +250,10 @@ public static class PhotonNetwork
         }
     }
 
+    /// <summary>About ten times a second, the owner's views write their state for the others.</summary>
     static void Serialize()
     {
-        if (room == null || Time.frameCount % Math.Max(1, 60 / sendRateOnSerialize) != 0) return;
+        if (room == null || Time.frameCount % 6 != 0) return;
         foreach (var view in views.Values.ToList())
         {
             if (!view || !view.gameObject.activeInHierarchy || !view.isMine) continue;
@@ -359,7 +349,7 @@ public static class PhotonNetwork
                 int i = 0;
                 foreach (var b in view.GetComponents<UnityEngine.MonoBehaviour>())
                 {
-                    if (!Engine.HasMethod(b, "OnPhotonSerializeView") || i >= parts.Count) continue;
+                    if (!Engine.HasMethod(b, "OnPhotonSerializeView", 2) || i >= parts.Count) continue;
                     var stream = new PhotonStream(false, parts[i++].AsArray().Select(Unpack));
                     Engine.Call(b, "OnPhotonSerializeView", stream, new PhotonMessageInfo());
                 }
@@ -368,5 +358,3 @@ public static class PhotonNetwork
         return true;
     }
 }
-
-public enum DisconnectCause { ExceptionOnConnect, DisconnectByServer }

@@ -24,7 +24,6 @@ public class PhotonPlayer
     public int ID { get; internal set; }
     public string name { get; set; }
     public bool isMasterClient { get { return PhotonNetwork.MasterId == ID && ID > 0; } }
-    public bool isLocal { get { return ID == PhotonNetwork.player.ID; } }
     internal PhotonPlayer(int id, string name) { ID = id; this.name = name; }
 }
 
@@ -40,7 +39,6 @@ public class PhotonStream
 {
     readonly Queue<object> values;
     public bool isWriting { get; private set; }
-    public bool isReading { get { return !isWriting; } }
     internal readonly List<object> written = new List<object>();
     internal PhotonStream(bool writing, IEnumerable<object> data)
     {

@@ -29,7 +29,7 @@ namespace UnityEngine
     {
         public static Camera main
         {
-            get { var go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); }
+            get { var go = GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault(); return go == null ? null : go.GetComponent<Camera>(); }
         }
         public Ray ScreenPointToRay(Vector3 point) { return new Ray(transform.position, transform.forward); }
     }
@@ -50,13 +50,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop;
         /// <summary>The clips this source played, in order.</summary>
         public readonly List<AudioClip> Played = new List<AudioClip>();
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; Played.Add(clip); }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { Played.Add(c); }
     }
 
     public class RuntimeAnimatorController : Object
@@ -92,7 +89,6 @@ namespace UnityEngine
         public void SetInteger(string n, int v) { parameters[n] = v; }
         public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) && v is float f ? f : 0; }
         public void SetFloat(string n, float v) { parameters[n] = v; }
-        public void SetTrigger(string n) { parameters[n] = true; }
 
         internal override void EngineUpdate()
         {

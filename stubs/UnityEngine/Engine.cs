@@ -262,7 +262,7 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool HasMethod(MonoBehaviour b, string method) { return FindMethod(b.GetType(), method, 0) != null || FindMethod(b.GetType(), method, 1) != null || FindMethod(b.GetType(), method, 2) != null; }
+        public static bool HasMethod(MonoBehaviour b, string method, int argCount) { return FindMethod(b.GetType(), method, argCount) != null; }
 
         internal static void Report(Exception ex)
         {

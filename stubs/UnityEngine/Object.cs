@@ -39,12 +39,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { if (!Dead(obj)) Engine.ScheduleDestroy(obj, t); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, original is GameObject g ? g.transform.position : ((Component)(object)original).transform.position,
-                original is GameObject g2 ? g2.transform.rotation : ((Component)(object)original).transform.rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original is GameObject g ? g : ((Component)(object)original).gameObject;
@@ -115,17 +109,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>()
-        {
-            foreach (var go in Hierarchy())
-            {
-                if (!go.activeInHierarchy) continue;
-                var c = go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
         internal IEnumerable<GameObject> Hierarchy()
         {
             yield return this;
@@ -144,13 +127,6 @@ namespace UnityEngine
             else Engine.Deactivate(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
-        public void SendMessage(string methodName, params object[] args)
-        {
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, args);
-        }
-
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
@@ -162,11 +138,6 @@ namespace UnityEngine
                 return t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject;
             }
             return Engine.sceneObjects.FirstOrDefault(o => !o.destroyed && o.objectName == name && o.activeInHierarchy);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -184,9 +155,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type t) { return owner.GetComponent(t); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public bool CompareTag(string t) { return owner.tag == t; }
-        public void SendMessage(string methodName, params object[] args) { owner.SendMessage(methodName, args); }
     }
 
     public enum Space { World, Self }
@@ -241,13 +209,8 @@ namespace UnityEngine
             set { localRotation = parentValue is null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
-        public Transform root { get { return parentValue is null ? this : parentValue.root; } }
 
         public void Translate(Vector3 v) { Translate(v, Space.Self); }
         public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
@@ -270,10 +233,6 @@ namespace UnityEngine
             Vector3 dir = target - position;
             if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, up);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
-
-        public Vector3 TransformPoint(Vector3 p) { return position + rotation * p; }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public Transform FindChild(string n) { return Find(n); }
         public Transform Find(string n)
@@ -292,8 +251,6 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta;
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = value; } }
     }
 
     public class Behaviour : Component
@@ -312,7 +269,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
     }
 
     public sealed class Coroutine
@@ -364,11 +320,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == (object)this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -376,7 +327,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
             names.Add(name);
             return names.Count - 1;
         }
-        public static string LayerToName(int layer) { return layer < names.Count ? names[layer] : ""; }
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
     }
@@ -82,22 +81,15 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
         public float drag, angularDrag, mass = 1;
         public bool useGravity = true, isKinematic;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (mode == ForceMode.Force) velocity += force / mass * Time.fixedDeltaTime;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
-            else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-            else velocity += force;
-        }
+        /// <summary>A force over one physics step.</summary>
+        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+
 
         internal override void EngineUpdate()
         {

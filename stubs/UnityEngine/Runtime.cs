@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float time { get { return (float)timeValue; } }
         public static float timeSinceLevelLoad { get { return (float)(timeValue - levelLoadTime); } }
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1;
     }
 
     public static class Random
@@ -25,7 +24,6 @@ namespace UnityEngine
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     /// <summary>
@@ -60,14 +58,11 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int r) ? r : defaultValue;
         }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); Save(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
@@ -120,7 +115,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message) { Console.Error.WriteLine(message); }
         public static void LogException(Exception e) { Engine.Report(e); }
     }
