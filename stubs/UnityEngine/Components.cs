@@ -79,7 +79,6 @@ namespace UnityEngine
         [SerializeField] RuntimeAnimatorController controller;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1;
-        public bool applyRootMotion = true;
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; } }
 
@@ -92,7 +91,7 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            if (!enabled || controller == null || !applyRootMotion) return;
+            if (!enabled || controller == null) return;
             float forward = controller.moveSpeeds.Where(p => GetBool(p.Key)).Sum(p => p.Value);
             if (forward != 0) transform.Translate(Vector3.forward * forward * speed * Time.deltaTime, Space.Self);
         }

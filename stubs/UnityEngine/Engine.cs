@@ -199,7 +199,6 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                bool active = go.activeInHierarchy;
                 foreach (var g in go.Hierarchy().ToList())
                 {
                     foreach (var c in g.components.ToList())

@@ -66,12 +66,11 @@ namespace UnityEngine
         public int layer;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] types)
+        public GameObject(string name)
         {
             objectName = name;
             AddInternal(new Transform());
             Engine.Register(this);
-            foreach (Type t in types) AddComponent(t);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }

@@ -85,7 +85,7 @@ namespace UnityEngine
     {
         public Vector3 velocity, angularVelocity;
         public float drag, angularDrag, mass = 1;
-        public bool useGravity = true, isKinematic;
+        public bool useGravity = true;
 
         /// <summary>A force over one physics step.</summary>
         public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
@@ -93,7 +93,6 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
-            if (isKinematic) return;
             float dt = Time.deltaTime;
             if (useGravity) velocity += Physics.gravity * dt;
             velocity *= Math.Max(0, 1 - drag * dt);
@@ -106,17 +105,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -192,7 +186,7 @@ namespace UnityEngine
                 if (c.RayHit(origin, direction, out float d) && d <= maxDistance && d < best)
                 {
                     best = d;
-                    hit = new RaycastHit { collider = c, distance = d, point = origin + direction * d };
+                    hit = new RaycastHit { collider = c };
                 }
             }
             return hit.collider != null;
