@@ -3,7 +3,8 @@
 //   type ObjectName text         type into the InputField of that object
 //   set Component.field value    hold a button or a joystick (true/false, a number, or x y z)
 //   wait seconds                 let the game run that long
-//   show                         print each active Text (and Image fill) under the canvas
+//   show                         print each active Text (and Image fill) under the canvas,
+//                                then each Text over the world (name tags)
 //   quit                         quit
 using System;
 using System.Globalization;
@@ -54,7 +55,7 @@ namespace OyunHost
                     default: cikti.WriteLine("? " + satir); break;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is NullReferenceException || e is ArgumentException || e is FormatException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is NullReferenceException || e is ArgumentException || e is FormatException || e is InvalidOperationException)
             {
                 cikti.WriteLine("? " + satir + " (" + e.Message + ")");
             }
@@ -103,15 +104,20 @@ namespace OyunHost
             return s;
         }
 
-        /// <summary>Prints the screen: each active Text and Image under the canvas, with its path.</summary>
+        /// <summary>Prints the screen: each active Text and Image under the canvas, with its path, then the name tags.</summary>
         public void Goster()
         {
             cikti.WriteLine("--- " + Engine.ActiveScene);
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == "Canvas" && t.parent == null))
                 Yaz(canvas, "Canvas");
+            // Texts over the world, such as a player's name tag.
+            foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(x => x.enabled && Kok(x.transform).name != "Canvas"))
+                cikti.WriteLine(Kok(text.transform).name + "/" + text.name + ": " + text.text);
             cikti.WriteLine("===");
             cikti.Flush();
         }
+
+        static Transform Kok(Transform t) { while (t.parent != null) t = t.parent; return t; }
 
         void Yaz(Transform t, string yol)
         {

@@ -130,6 +130,7 @@ namespace OyunHost
             kutu.AddComponent<MeshRenderer>();
             Collider<BoxCollider>(kutu, true, 1f);
             kutu.AddComponent<Box>().AlindiIcon = Obj("AlindiIcon", kutu.transform).transform;
+            harita.gameObject.SetActive(no == 0);
             return harita;
         }
 

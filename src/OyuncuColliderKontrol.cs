@@ -79,6 +79,7 @@ public class OyuncuColliderKontrol : MonoBehaviour {
 				}
 
 				CanGostergeleriAyarla ();
+				Destroy (col.gameObject);
 			}
 		
 		}else{
@@ -113,6 +114,7 @@ public class OyuncuColliderKontrol : MonoBehaviour {
 				}
 
 				CanGostergeleriAyarla ();
+				Destroy (col.gameObject);
 			}
 		}
 	}

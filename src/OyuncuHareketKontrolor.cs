@@ -33,7 +33,7 @@ public class OyuncuHareketKontrolor : MonoBehaviour {
 		ui = GENEL_SCRIPTLER.GetComponent<UIOyunIci> ();
 
 		if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER) {
-			string playername = " Player " + PhotonNetwork.player.ID;
+			string playername = " Player " + photonView.owner.ID;
 			gameObject.name = playername;
 		}
 

@@ -31,7 +31,7 @@ public class OyuncuNetwork : Photon.MonoBehaviour {
 		OynayanYatayDurusAcisi = 0.6f;
 
 		if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER) {
-			ozellik.Text_Isim.text = " Player " + PhotonNetwork.player.ID;
+			ozellik.Text_Isim.text = " Player " + photonView.owner.ID;
 		}else{
 			ozellik.Text_Isim.text = "Player"; 
 		}

@@ -293,7 +293,7 @@ public class UIStore : MonoBehaviour
 		}
 		// Browsing onto an owned outfit equips it at once. Unowned outfits are only previewed, and
 		// the saved outfit stays.
-		if(PlayerPrefs.GetInt(PREF_OYUNCU_KIYAFET_ACIK_MI + SECIL_KOSTUM .ToString(),0) == 1)
+		if(PlayerPrefs.GetInt(PREF_OYUNCU_KIYAFET_ACIK_MI + SECIL_KOSTUM .ToString(),0) == 1 || SECIL_KOSTUM == -1)
 		{
 			PlayerPrefs.SetInt(PREF_OYUNCU_KIYAFET,SECIL_KOSTUM);
 			PlayerPrefs.SetInt(PREF_OYUNCU_KIYAFET_ACIK_MI + SECIL_KOSTUM.ToString(),1);
@@ -306,7 +306,7 @@ public class UIStore : MonoBehaviour
 	/// </summary>
 	public void KarakterSatinAlOnClick()
 	{
-		if(PlayerPrefs.GetInt(PREF_ALTIN_SAYISI, 0) >= OyuncuKiyafetleriFiyatDeger[SECIL_KOSTUM] && (PlayerPrefs.GetInt(PREF_OYUNCU_KIYAFET_ACIK_MI + SECIL_KOSTUM .ToString(),0) == 0))
+		if(SECIL_KOSTUM != -1 && PlayerPrefs.GetInt(PREF_ALTIN_SAYISI, 0) >= OyuncuKiyafetleriFiyatDeger[SECIL_KOSTUM] && (PlayerPrefs.GetInt(PREF_OYUNCU_KIYAFET_ACIK_MI + SECIL_KOSTUM .ToString(),0) == 0))
 		{
 			// The coin balance is read fresh from PlayerPrefs, not from the label.
 			PlayerPrefs.SetInt(PREF_ALTIN_SAYISI, (PlayerPrefs.GetInt(PREF_ALTIN_SAYISI, 0) - OyuncuKiyafetleriFiyatDeger[SECIL_KOSTUM])); 

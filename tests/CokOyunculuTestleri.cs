@@ -45,12 +45,18 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             Ben("tap UIHataMenu.Kapat", "tap UICokOyunculuMenu.RastgeleOyunaKatil");
             BenBekle("Menu_MultiplayerGiris", 3);
             Assert.Equal("Oda1", PhotonNetwork.room.name);
+            // Created without touching the map arrows: only the first map is there.
+            Assert.True(Nesne("Harita0") != null && Nesne("Harita1") == null && Nesne("Harita2") == null);
         }
         // The room is full now it is gone; with no open room a random join fails.
         PhotonNetwork.Disconnect();
         Engine.LoadScene("AnaMenu");
         Ben("wait 0.1", "tap UIAnaMenu.CokOyunculuAc", "wait 0.5", "tap UICokOyunculuMenu.RastgeleOyunaKatil");
         Assert.Contains("THERE IS NO GAME AVAIBLE.", BenBekle("Menu_Hata", 6));
+        // The creator's side of a game made without touching the arrows.
+        Ben("tap UIHataMenu.Kapat", "tap UICokOyunculuMenu.OyunKurMenuAc", "type OyunAdi Oda2", "tap UICokOyunculuMenu.OyunKur");
+        BenBekle("Menu_MultiplayerGiris", 6);
+        Assert.True(Nesne("Harita0") != null && Nesne("Harita1") == null && Nesne("Harita2") == null);
     }
 
     [Fact]
@@ -89,6 +95,12 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             for (int i = 0; i < 20 && Referanslar.OYUNCULAR.Count < 2; i++) Ben("wait 0.1");
             var benim = Referanslar.OYUNCULAR.Single(t => t.GetComponent<PhotonView>().isMine);
             var onun = Referanslar.OYUNCULAR.Single(t => t != benim);
+            // Each copy is named and tagged after its owner, on both machines.
+            foreach (string ekran in new[] { Ben("wait 0.1"), kuran.Ekran() })
+            {
+                Assert.Contains(" Player 1/Isim:  Player 1", ekran);
+                Assert.Contains(" Player 2/Isim:  Player 2", ekran);
+            }
 
             Vector3 once = onun.position;
             kuran.Yaz("set UIOyunIci.POZISYON_BUTON 0 0 1", "wait 1", "set UIOyunIci.POZISYON_BUTON 0 0 0");

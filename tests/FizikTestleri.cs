@@ -123,8 +123,14 @@ public class FizikTestleri : OyunTesti
         var renk = oyuncu.FindChild("CanImageDairesel").GetComponent<SpriteRenderer>().color;
         Assert.True(renk.r > 0.15f && renk.g < 0.85f, "the ring turns toward red");
 
-        UnityEngine.Object.Instantiate(DestekManager.instance.canDestek, oyuncu.position + Vector3.up, Quaternion.identity);
+        var destek = UnityEngine.Object.Instantiate(DestekManager.instance.canDestek, oyuncu.position + Vector3.up, Quaternion.identity);
         Assert.Contains("CAN_TEXT: 90", Calistir("wait 0.1"));
+        // A pickup heals once: walking out and back in finds it gone.
+        oyuncu.position += new Vector3(5, 0, 0);
+        Calistir("wait 0.1");
+        oyuncu.position -= new Vector3(5, 0, 0);
+        Assert.Contains("CAN_TEXT: 90", Calistir("wait 0.1"));
+        Assert.True(destek == null);
         UnityEngine.Object.Instantiate(DestekManager.instance.canDestek, oyuncu.position + Vector3.up, Quaternion.identity);
         Assert.Contains("CAN_TEXT: 100", Calistir("wait 0.1"));
 

@@ -71,6 +71,11 @@ public class MenuTestleri : OyunTesti
         Assert.Contains("KiyafetSatinAl: EQUIPED", ekran);
         Assert.Contains("AltinSayisi: 150", ekran);
         Assert.Equal(0, PlayerPrefs.GetInt(UIStore.PREF_OYUNCU_KIYAFET, -1));
+        // Back to the default look: it is saved, and its button buys nothing.
+        ekran = Calistir("tap UIStore.KatakterKostumDegistir -1", "tap UIStore.KarakterSatinAlOnClick");
+        Assert.Contains("KiyafetSatinAl: EQUIPED", ekran);
+        Assert.Contains("AltinSayisi: 150", ekran);
+        Assert.Equal(-1, PlayerPrefs.GetInt(UIStore.PREF_OYUNCU_KIYAFET, 0));
 
         ekran = Calistir("tap UIStore.AltMenuSec 2", "tap UIStore.PerkSecButon 2");
         Assert.Contains("PerkSatinAl2: EQUIPED", ekran);
