@@ -65,9 +65,12 @@ public class CokOyunculuTestleri : CokOyunculuTesti
         using (var kuran = OdaKuran("Lobi"))
         {
             kuran.Yaz("type GonderilecekText merhaba", "tap UIMultiplayerGiris.YaziGonder");
-            string ekran = Katil("Lobi");
-            ekran = BenBekle("OyuncuIsmi1:  Player 2");
-            Assert.Contains("ChatText:  Player 1 : merhaba", BenBekle("OyuncuIsmi0:  Player 1"));
+            Katil("Lobi");
+            // The master's slot shows at once, not at its next announcement.
+            string ekran = Ben("wait 0.1");
+            Assert.Contains("OyuncuIsmi0:  Player 1", ekran);
+            Assert.Contains("ChatText:  Player 1 : merhaba", ekran);
+            BenBekle("OyuncuIsmi1:  Player 2");
             Ben("type GonderilecekText selam", "tap UIMultiplayerGiris.YaziGonder", "tap UIMultiplayerGiris.ChangeReadyState");
             ekran = kuran.Bekle("OyuncuReady1: READY");
             Assert.Contains("OyuncuIsmi1:  Player 2", ekran);

@@ -81,6 +81,22 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
+    public void J11_CanavaraDegerekBelirenElBombasiPatlar()
+    {
+        PlayerPrefs.SetInt(UIStore.PREF_SECILEN_AMMUNATION, 0);
+        PlayerPrefs.SetInt("AUTO_SALDIR", 0);
+        TekOyunculuBaslat();
+        var oyuncu = Referanslar.OYUNCULAR[0];
+        var canavar = CanavarKoy(new Vector3(0, 0, 8), "Zombi");
+        Calistir("set UIOyunIci.EL_BOMBASI_BUTON true", "wait 1.9");
+        Vector3 ileri = Bul<OyuncuSilahKontrol>().MermiDogusNoktalari[6].position - oyuncu.position;
+        ileri.y = 0;
+        canavar.position = oyuncu.position + ileri.normalized * 1.3f;
+        Calistir("wait 0.5");
+        Assert.True(CanBari(canavar) < 1f, "the grenade blew up against it");
+    }
+
+    [Fact]
     public void J11_MayinVeC4()
     {
         PlayerPrefs.SetInt(UIStore.PREF_SECILEN_AMMUNATION, 1);

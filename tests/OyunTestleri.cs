@@ -62,6 +62,12 @@ public class OyunTestleri : OyunTesti
         Calistir("set UIOyunIci.KOSMA_BASILI false", "set UIOyunIci.POZISYON_BUTON 0 0 0", "wait 1");
         Assert.False(anim.GetBool("RunForwad") || anim.GetBool("WalkForward"));
         Assert.True(Vector3.Distance(Camera.main.transform.position, oyuncu.position + new Vector3(10, 15, 10)) < 0.5f, "the camera follows");
+
+        // Walking toward +z, the player stops at the wall whose south face is at z 7.5.
+        oyuncu.position = Vector3.zero;
+        Calistir("set UIOyunIci.POZISYON_BUTON 0.866 0 -0.5", "wait 3");
+        Assert.InRange(oyuncu.position.z, 6.9f, 7.1f);
+        Assert.Equal(0f, oyuncu.position.x, 1);
     }
 
     [Fact]

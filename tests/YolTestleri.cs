@@ -30,6 +30,15 @@ public class YolTestleri : OyunTesti
         Assert.True(yolEngeldenGecmez, "its paths go around the wall");
         Calistir("wait 1.1");
         Assert.True(canavar.GetComponent<Animator>().GetBool("eat"), "and attacks in range");
+
+        // Killed while walking, it stays where it fell.
+        canavar.position = new Vector3(0, 0, -10);
+        Calistir("wait 1");
+        Assert.True(canavar.GetComponent<Animator>().GetBool("walk"));
+        for (int k = 0; k < 3; k++) canavar.GetComponent<ZombiCanAI>().HasarAl(7, "Player");
+        Vector3 dustugu = canavar.position;
+        Calistir("wait 1.5");
+        Assert.True(Vector3.Distance(dustugu, canavar.position) < 0.05f, "a dead monster stays where it fell");
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Unity engine stand-in: the built-in components the game uses: renderers, camera, audio and the
 // Animator. Root motion: a controller holds, per bool parameter, the speed at which its clip moves
-// the object forward; the Animator applies it times its speed while that bool is set.
+// the object forward. The Animator plays one state, the bool most recently turned on that is still
+// on, and applies that state's speed times its own.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -78,12 +79,18 @@ namespace UnityEngine
     {
         [SerializeField] RuntimeAnimatorController controller;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        /// <summary>The bools in the order they were last turned on; the state is the last one still on.</summary>
+        readonly List<string> turnedOn = new List<string>();
         public float speed = 1;
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return controller; } set { controller = value; } }
 
         public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && v is bool b && b; }
-        public void SetBool(string n, bool v) { parameters[n] = v; }
+        public void SetBool(string n, bool v)
+        {
+            if (v && !GetBool(n)) { turnedOn.Remove(n); turnedOn.Add(n); }
+            parameters[n] = v;
+        }
         public int GetInteger(string n) { return parameters.TryGetValue(n, out object v) && v is int i ? i : 0; }
         public void SetInteger(string n, int v) { parameters[n] = v; }
         public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) && v is float f ? f : 0; }
@@ -92,8 +99,9 @@ namespace UnityEngine
         internal override void EngineUpdate()
         {
             if (!enabled || controller == null) return;
-            float forward = controller.moveSpeeds.Where(p => GetBool(p.Key)).Sum(p => p.Value);
-            if (forward != 0) transform.Translate(Vector3.forward * forward * speed * Time.deltaTime, Space.Self);
+            string state = turnedOn.LastOrDefault(GetBool);
+            float forward;
+            if (state != null && controller.moveSpeeds.TryGetValue(state, out forward)) transform.Translate(Vector3.forward * forward * speed * Time.deltaTime, Space.Self);
         }
     }
 }

@@ -31,9 +31,9 @@ namespace UnityEngine
         public static int ActiveSceneIndex { get { return sceneOrder.IndexOf(ActiveScene); } }
         /// <summary>Exceptions thrown by the game's scripts; each is also printed, as Unity's console would.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
-        /// <summary>Called once a frame before Start and Update (the network stand-in reads its events here).</summary>
+        /// <summary>Called once a frame after Start and the physics step, before Update (the network stand-in reads its events here).</summary>
         public static event Action BeforeUpdate;
-        /// <summary>Called once a frame after Update and the coroutines (physics runs here).</summary>
+        /// <summary>Called once a frame after Update, the coroutines and the built-in components.</summary>
         public static event Action AfterUpdate;
         public static bool QuitRequested { get; set; }
         /// <summary>How many scenes were loaded so far.</summary>
@@ -96,7 +96,6 @@ namespace UnityEngine
         {
             Time.timeValue += Time.deltaTime;
             Time.frameCount++;
-            BeforeUpdate?.Invoke();
             foreach (var b in Behaviours().ToList())
             {
                 if (!b.started && Live(b) && b.enabledValue && b.gameObject.activeInHierarchy)
@@ -105,6 +104,8 @@ namespace UnityEngine
                     Call(b, "Start");
                 }
             }
+            Physics.Step();
+            BeforeUpdate?.Invoke();
             foreach (var b in Behaviours().ToList())
                 if (b.started && Live(b) && b.enabledValue && b.gameObject.activeInHierarchy) Call(b, "Update");
             foreach (var c in coroutines.ToList())
@@ -118,7 +119,6 @@ namespace UnityEngine
             foreach (var go in sceneObjects.ToList())
                 if (!go.destroyed && go.activeInHierarchy)
                     foreach (var c in go.components.ToList()) c.EngineUpdate();
-            Physics.Step();
             AfterUpdate?.Invoke();
             foreach (var d in destroys.Where(d => d.at <= Time.timeValue + 1e-9).ToList())
             {

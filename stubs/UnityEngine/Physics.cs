@@ -1,7 +1,8 @@
 // Unity engine stand-in: plain physics. Sphere and box colliders (world bounds from position and
 // centre, axis-aligned), triggers, OnTriggerEnter / OnCollisionEnter when two colliders start to
 // overlap, raycasts against a layer mask, and rigidbodies with velocity, drag, AddForce and gravity
-// over the ground at y = 0.
+// over the ground at y = 0. A rigidbody's solid box is pushed out of solid boxes without one (walls);
+// no friction, and bodies do not push each other.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -166,6 +167,25 @@ namespace UnityEngine
                 if (a.isTrigger || b.isTrigger) { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); }
                 else { Send(a, "OnCollisionEnter", new Collision { collider = b }); Send(b, "OnCollisionEnter", new Collision { collider = a }); }
             }
+            // A rigidbody's solid box is moved out of each solid box that has no rigidbody, the shortest way.
+            foreach (var a in Live().OfType<BoxCollider>().Where(c => !c.isTrigger && c.attachedRigidbody != null).ToList())
+                foreach (var b in Live().OfType<BoxCollider>().Where(c => !c.isTrigger && c.attachedRigidbody == null && c.gameObject != a.gameObject).ToList())
+                    if (Overlap(a, b)) a.attachedRigidbody.transform.position += PushOut(a, b);
+        }
+
+        static Vector3 PushOut(BoxCollider a, BoxCollider b)
+        {
+            Vector3 d = a.WorldCenter - b.WorldCenter, push = Vector3.zero;
+            float least = float.MaxValue;
+            for (int i = 0; i < 3; i++)
+            {
+                float depth = a.Extents[i] + b.Extents[i] - Math.Abs(d[i]);
+                if (depth >= least) continue;
+                least = depth;
+                push = Vector3.zero;
+                push[i] = d[i] < 0 ? -depth : depth;
+            }
+            return push;
         }
 
         static void Send(Collider target, string message, object arg)
