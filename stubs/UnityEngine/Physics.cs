@@ -168,9 +168,11 @@ namespace UnityEngine
                 else { Send(a, "OnCollisionEnter", new Collision { collider = b }); Send(b, "OnCollisionEnter", new Collision { collider = a }); }
             }
             // A rigidbody's solid box is moved out of each solid box that has no rigidbody, the shortest way.
-            foreach (var a in Live().OfType<BoxCollider>().Where(c => !c.isTrigger && c.attachedRigidbody != null).ToList())
-                foreach (var b in Live().OfType<BoxCollider>().Where(c => !c.isTrigger && c.attachedRigidbody == null && c.gameObject != a.gameObject).ToList())
-                    if (Overlap(a, b)) a.attachedRigidbody.transform.position += PushOut(a, b);
+            var solid = Live().OfType<BoxCollider>().Where(c => !c.isTrigger).ToLookup(c => c.attachedRigidbody);
+            foreach (var body in solid.Where(g => g.Key != null))
+                foreach (var a in body)
+                    foreach (var b in solid[null])
+                        if (Overlap(a, b)) body.Key.transform.position += PushOut(a, b);
         }
 
         static Vector3 PushOut(BoxCollider a, BoxCollider b)
