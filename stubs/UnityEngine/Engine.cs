@@ -33,8 +33,6 @@ namespace UnityEngine
         public static readonly List<Exception> Errors = new List<Exception>();
         /// <summary>Called once a frame after Start and the physics step, before Update (the network stand-in reads its events here).</summary>
         public static event Action BeforeUpdate;
-        /// <summary>Called once a frame after Update, the coroutines and the built-in components.</summary>
-        public static event Action AfterUpdate;
         public static bool QuitRequested { get; set; }
         /// <summary>How many scenes were loaded so far.</summary>
         public static int LoadCount { get; private set; }
@@ -119,7 +117,6 @@ namespace UnityEngine
             foreach (var go in sceneObjects.ToList())
                 if (!go.destroyed && go.activeInHierarchy)
                     foreach (var c in go.components.ToList()) c.EngineUpdate();
-            AfterUpdate?.Invoke();
             foreach (var d in destroys.Where(d => d.at <= Time.timeValue + 1e-9).ToList())
             {
                 destroys.Remove(d);
@@ -201,16 +198,7 @@ namespace UnityEngine
             {
                 foreach (var g in go.Hierarchy().ToList())
                 {
-                    foreach (var c in g.components.ToList())
-                    {
-                        if (c is MonoBehaviour m)
-                        {
-                            StopEverything(m);
-                            Disable(m);
-                            if (m.awoken) Call(m, "OnDestroy");
-                        }
-                        c.destroyed = true;
-                    }
+                    foreach (var c in g.components.ToList()) Teardown(c);
                     g.destroyed = true;
                     sceneObjects.Remove(g);
                 }
@@ -218,16 +206,22 @@ namespace UnityEngine
             }
             else if (obj is Component comp)
             {
-                if (comp is MonoBehaviour m)
-                {
-                    StopEverything(m);
-                    Disable(m);
-                    if (m.awoken) Call(m, "OnDestroy");
-                }
-                comp.destroyed = true;
+                Teardown(comp);
                 comp.gameObject.components.Remove(comp);
             }
             else obj.destroyed = true;
+        }
+
+        /// <summary>A component's end: a behaviour stops, gets OnDisable and (if it woke) OnDestroy.</summary>
+        static void Teardown(Component c)
+        {
+            if (c is MonoBehaviour m)
+            {
+                StopEverything(m);
+                Disable(m);
+                if (m.awoken) Call(m, "OnDestroy");
+            }
+            c.destroyed = true;
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
