@@ -150,16 +150,16 @@ public static class PhotonNetwork
 
     public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group)
     {
-        return Spawn(prefabName, position, rotation, room == null ? -1 : player.ID, true);
+        return Spawn(prefabName, position, rotation, room == null ? -1 : player.ID);
     }
 
     public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, int group, object[] data)
     {
         if (room != null && !isMasterClient) return null;
-        return Spawn(prefabName, position, rotation, 0, true);
+        return Spawn(prefabName, position, rotation, 0);
     }
 
-    static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, int owner, bool local)
+    static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, int owner)
     {
         var prefab = Resources.Load<GameObject>(prefabName);
         if (prefab == null) { Debug.LogError("PhotonNetwork: no resource " + prefabName); return null; }
