@@ -31,6 +31,9 @@ public abstract class OyunTesti : IDisposable
         OyunDurumKontrol.OYUN_DURUM = OyunDurumKontrol.OyunDurum.MENU;
         UITekOyunculu.SECILEN_HARITA_NO = -1;
         foreach (var liste in new[] { CanavarDeposu.Zombiler, CanavarDeposu.Yetiler, CanavarDeposu.Astrolar, CanavarDeposu.Skeletonlar }) liste.Clear();
+        // As in a new program: no monsters left listed from an earlier test's scene.
+        CanavarGenarator.BuLevelinZombileri.Clear();
+        CanavarGenarator.BuLevelinZombileriTransform.Clear();
         Konsol = new Konsol(Cikti, Engine.Step);
         Engine.LoadScene("AnaMenu");
         Engine.Step();
