@@ -23,6 +23,9 @@ public class UIOyunBitis : MonoBehaviour {
 	}
 
 	public void OyunBitisMenuAktiflestir(int durum){
+		//Oyun zaten bittiyse (ayni karede ikinci olum ya da olumle birlikte SURVIVED) ilk sonuc kalir
+		if (OyunDurumKontrol.OYUN_DURUM == OyunDurumKontrol.OyunDurum.MENU)
+			return;
 		OyunDurumKontrol.OYUN_DURUM = OyunDurumKontrol.OyunDurum.MENU;
 		UIMenuDegistirmeOyunIci.instance.Aktiflestir (UIMenuDegistirmeOyunIci.instance.Menu_OyunbitisSingle);
 

@@ -75,7 +75,9 @@ public class OyunTestleri : OyunTesti
     {
         TekOyunculuBaslat();
         Calistir("set UIOyunIci.POZISYON_BUTON 0 0 1", "wait 1.5", "set UIOyunIci.POZISYON_BUTON 0 0 0");
-        Oyuncu().GetComponent<OyuncuColliderKontrol>().DarbeAl(100);
+        var can = Oyuncu().GetComponent<OyuncuColliderKontrol>();
+        can.DarbeAl(100);
+        can.DarbeAl(10);
         string ekran = Calistir("wait 0.1");
         Assert.Contains("Text_Sonuc: YOU ARE DEAD", ekran);
         Assert.Contains("Text_ToplanilanAltin: 3", ekran);
