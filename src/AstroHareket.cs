@@ -36,14 +36,13 @@ public class AstroHareket : MonoBehaviour
         SaldiriCol = SaldirCol.GetComponent<SphereCollider>();
         if (Application.loadedLevelName != "AnaMenu")
         {
-            // Only the master registers through a buffered RPC so every client, including late
-            // joiners, adds this enemy to the pool once; other clients and single player register
-            // locally.
+            // Online, only the master registers, through a buffered RPC that reaches every client
+            // once; single player registers locally.
             if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && PhotonNetwork.isMasterClient)
             {
                 photonView.RPC("ZombiCesidiniEkle", PhotonTargets.AllBuffered);
             }
-            else
+            else if (OyunDurumKontrol.OYUN_MOD != OyunDurumKontrol.OyunMod.MULTIPLAYER)
             {
                 ZombiCesidiniEkle();
             }

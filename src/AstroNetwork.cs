@@ -56,8 +56,6 @@ public class AstroNetwork : Photon.MonoBehaviour
         }
         else
         {
-            if (myTransform == null)
-                return;
             //Network player, receive data
             this.realPosition = (Vector3)stream.ReceiveNext();
             // Values must be read in the same order they were written: position first, then

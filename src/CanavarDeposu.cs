@@ -111,7 +111,7 @@ public class CanavarDeposu : MonoBehaviour
 
         }
 
-        return Zombiler[i];
+        return i < Zombiler.Count ? Zombiler[i] : null;
     }
 
     public static void YetiEkle(Transform yeti)
@@ -130,7 +130,7 @@ public class CanavarDeposu : MonoBehaviour
             }
         }
 
-        return Yetiler[i];
+        return i < Yetiler.Count ? Yetiler[i] : null;
     }
 
     public static void AstroEkle(Transform astro)
@@ -149,7 +149,7 @@ public class CanavarDeposu : MonoBehaviour
             }
         }
 
-        return Astrolar[i];
+        return i < Astrolar.Count ? Astrolar[i] : null;
     }
 
     public static void SkeletonEkle(Transform skeleton)
@@ -168,7 +168,7 @@ public class CanavarDeposu : MonoBehaviour
             }
         }
 
-        return Skeletonlar[i];
+        return i < Skeletonlar.Count ? Skeletonlar[i] : null;
     }
 
     void OnDestroy()

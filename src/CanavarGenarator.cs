@@ -318,28 +318,28 @@ public class CanavarGenarator : MonoBehaviour
 
     /// <summary>
     /// Spawn wrappers: run locally in single player, or send an RPC to all clients in multiplayer.
-    /// Each client that runs the RPC draws its spawn point with its own Random.
+    /// The spawn point is drawn here, so every client that runs the RPC uses the same one.
     /// </summary>
     private void ZombiCikartP()
     {
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            ZombiCikart();
+            ZombiCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("ZombiCikart", PhotonTargets.All);
+            photonView.RPC("ZombiCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
     }
     private void YetiCikartP()
     {
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            YetiCikart();
+            YetiCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("YetiCikart", PhotonTargets.All);
+            photonView.RPC("YetiCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
     }
 
@@ -347,11 +347,11 @@ public class CanavarGenarator : MonoBehaviour
     {
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            AstroCikart();
+            AstroCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("AstroCikart", PhotonTargets.All);
+            photonView.RPC("AstroCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
     }
 
@@ -359,52 +359,56 @@ public class CanavarGenarator : MonoBehaviour
     {
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            SkeletonCikart();
+            SkeletonCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("SkeletonCikart", PhotonTargets.All);
+            photonView.RPC("SkeletonCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
         }
     }
 
     [PunRPC]
-    private void ZombiCikart()
+    private void ZombiCikart(int nokta)
     {
         Transform Zombi = CanavarDeposu.ZombiAl();
+        if (Zombi == null) return;
         // The id recorded here is what BuLevelinZombileriniCikar removes later.
         BuLevelinZombileri.Add(Zombi.GetInstanceID());         
         BuLevelinZombileriTransform.Add(Zombi);
-        Zombi.transform.position = GenaratorPozlari[UnityEngine.Random.Range(0, GenaratorPozlari.Count)].position;
+        Zombi.transform.position = GenaratorPozlari[nokta].position;
         Zombi.gameObject.SetActive(true);       
     }
 
     [PunRPC]
-    private void YetiCikart()
+    private void YetiCikart(int nokta)
     {
         Transform Zombi = CanavarDeposu.YetiAl();
+        if (Zombi == null) return;
         BuLevelinZombileri.Add(Zombi.GetInstanceID());
         BuLevelinZombileriTransform.Add(Zombi);
-        Zombi.transform.position = GenaratorPozlari[UnityEngine.Random.Range(0, GenaratorPozlari.Count)].position;
+        Zombi.transform.position = GenaratorPozlari[nokta].position;
         Zombi.gameObject.SetActive(true);        
     }
 
     [PunRPC]
-    private void AstroCikart()
+    private void AstroCikart(int nokta)
     {
         Transform zombi = CanavarDeposu.AstroAl();
+        if (zombi == null) return;
         BuLevelinZombileri.Add(zombi.GetInstanceID());
         BuLevelinZombileriTransform.Add(zombi);        
-        zombi.position = GenaratorPozlari[UnityEngine.Random.Range(0, GenaratorPozlari.Count)].position;
+        zombi.position = GenaratorPozlari[nokta].position;
         zombi.gameObject.SetActive(true);
     }
 
     [PunRPC]
-    private void SkeletonCikart()
+    private void SkeletonCikart(int nokta)
     {
         Transform zombi = CanavarDeposu.SkeletonAl();
+        if (zombi == null) return;
         BuLevelinZombileri.Add(zombi.GetInstanceID());
         BuLevelinZombileriTransform.Add(zombi);
-        zombi.position = GenaratorPozlari[UnityEngine.Random.Range(0, GenaratorPozlari.Count)].position;
+        zombi.position = GenaratorPozlari[nokta].position;
         zombi.gameObject.SetActive(true);
     }
 

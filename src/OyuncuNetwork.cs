@@ -57,10 +57,6 @@ public class OyuncuNetwork : Photon.MonoBehaviour {
 			stream.SendNext(myTransform.rotation);
 
 		}else{
-			if(myTransform == null){
-				return;
-			}
-
 			realPosition = (Vector3)stream.ReceiveNext();
 			realRotation = (Quaternion)stream.ReceiveNext();
 		}

@@ -56,8 +56,6 @@ public class RunnerNetwork : Photon.MonoBehaviour
         }
         else
         {
-            if (myTransform == null)
-                return;
             //Network player, receive data
             this.realPosition = (Vector3)stream.ReceiveNext();
             // Values must be read in the order they were written: position, then rotation.

@@ -44,8 +44,7 @@ public class YetiDeposu : MonoBehaviour
 		Yetiler.Add(yeti);
 	}
 	/// <summary>
-	/// Gives the first inactive yeti. If the list is empty or none is inactive, i ends at Count and
-	/// the indexer throws.
+	/// Gives the first inactive yeti. If the list is empty or none is inactive, it gives null.
 	/// </summary>
 	public static Transform YetiAl()
 	{
@@ -59,7 +58,7 @@ public class YetiDeposu : MonoBehaviour
 			}
 		}		
 		
-		return Yetiler[i];
+		return i < Yetiler.Count ? Yetiler[i] : null;
 	}
 	
 	/// <summary>

@@ -37,13 +37,13 @@ public class YetiHaraket : MonoBehaviour
         SaldiriCol = SaldirCol.GetComponent<SphereCollider>();
         if (Application.loadedLevelName != "AnaMenu")
         {
-            // Non-master clients register locally, and the master's buffered RPC also reaches
-            // them.
+            // Online, only the master registers, through a buffered RPC that reaches every client
+            // once; single player registers locally.
             if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && PhotonNetwork.isMasterClient)
             {
                 photonView.RPC("ZombiCesidiniEkle", PhotonTargets.AllBuffered);
             }
-            else
+            else if (OyunDurumKontrol.OYUN_MOD != OyunDurumKontrol.OyunMod.MULTIPLAYER)
             {
                 ZombiCesidiniEkle();
             }

@@ -149,9 +149,9 @@ public class ZombiCanAI : MonoBehaviour
         }
         else
         {
-            // Online, only the client whose view name matches the damage dealer counts the kill,
-            // so each kill is counted on one client.
-            if (photonView.name == damageVerenOyuncu)
+            // Online, only the client whose own player (named " Player " + its id, as on its name
+            // tag) dealt the damage counts the kill, so each kill is counted on one client.
+            if (" Player " + PhotonNetwork.player.ID == damageVerenOyuncu)
             {
                 OldurulenZombiCesidiniArttir();
             }

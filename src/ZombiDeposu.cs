@@ -44,8 +44,7 @@ public class ZombiDeposu : MonoBehaviour
 		Zombiler.Add(zombi);
 	}
 	/// <summary>
-	/// Gives the first inactive zombie. If the list is empty or none is inactive, i ends at Count
-	/// and the indexer throws.
+	/// Gives the first inactive zombie. If the list is empty or none is inactive, it gives null.
 	/// </summary>
 	public static Transform ZombiAl()
 	{
@@ -59,7 +58,7 @@ public class ZombiDeposu : MonoBehaviour
 			}
 		}		
 		
-		return Zombiler[i];
+		return i < Zombiler.Count ? Zombiler[i] : null;
 	}
 	
 	/// <summary>

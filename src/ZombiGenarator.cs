@@ -85,6 +85,7 @@ public class ZombiGenarator : MonoBehaviour {
     private void ZombiCikart() {
         //Poza göre cikart
         Transform zombi = CanavarDeposu.ZombiAl();
+        if (zombi == null) return;
         // Random.Range with int bounds excludes the maximum, so with 5 points the index is 0 to 4.
         zombi.transform.position = GenaratorPozlari[Random.Range(0, GenaratorPozlari.Length)].position;
         zombi.gameObject.SetActive(true);

@@ -111,10 +111,24 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             Ben("wait 1");
             Assert.True(Vector3.Distance(once, onun.position) > 2.5f, "the other player's position follows its owner");
 
-            Transform canavar = null;
-            for (int i = 0; i < 120 && canavar == null; i++) { Ben("wait 0.1"); canavar = AktifCanavarlar().Select(c => c.transform).FirstOrDefault(); }
-            Assert.NotNull(canavar);
-            Ben("wait 1");
+            // Each pooled monster is listed once here too, and comes out at the master's spawn point:
+            // a second later its copy, following the master's, is still nearest that point.
+            var noktalar = GameObject.FindGameObjectsWithTag("ZombiNoktalari").Select(n => n.transform.position).ToList();
+            System.Func<Transform, Vector3> nokta = t => noktalar.OrderBy(n => Vector3.Distance(n, t.position)).First();
+            var cikis = new System.Collections.Generic.Dictionary<Transform, (Vector3 nokta, float zaman)>();
+            int denetlenen = 0;
+            for (int i = 0; i < 150 && denetlenen < 3; i++)
+            {
+                Ben("wait 0.1");
+                foreach (var c in AktifCanavarlar().Select(c => c.transform).Where(c => !c.name.StartsWith("Astro")))
+                {
+                    if (!cikis.ContainsKey(c)) cikis[c] = (nokta(c), Time.time);
+                    else if (Time.time - cikis[c].zaman >= 1 && cikis[c].zaman >= 0) { Assert.Equal(cikis[c].nokta, nokta(c)); cikis[c] = (cikis[c].nokta, -1); denetlenen++; }
+                }
+            }
+            Assert.Equal(3, denetlenen);
+            Assert.Equal(new[] { 6, 4, 4, 4 }, new[] { CanavarDeposu.Zombiler.Count, CanavarDeposu.Yetiler.Count, CanavarDeposu.Astrolar.Count, CanavarDeposu.Skeletonlar.Count });
+            var canavar = cikis.Keys.First();
             Assert.True(Vector3.Distance(canavar.position, Vector3.zero) < 20, "the master's monster came out here too");
 
             // This player dies; its camera follows the other, and it comes back at the end of the level.
@@ -130,6 +144,8 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             }
             Assert.Equal(2, Referanslar.OYUNCULAR.Count);
             Assert.Contains("Text_SuankiLevel: 2", kuran.Ekran());
+            // The kills this player made are counted here (the other may have shot some too).
+            Assert.InRange(OyunIciStaticDegiskenler.OldurulenZombi + OyunIciStaticDegiskenler.OldurulenYeti + OyunIciStaticDegiskenler.OldurulenAstro + OyunIciStaticDegiskenler.OldurulenSkeleton, 1, 4);
 
             // Both dead: the scene starts again, with the lobby.
             foreach (var oyuncu in Referanslar.OYUNCULAR.ToList()) oyuncu.GetComponent<PhotonView>().RPC("DarbeAl", PhotonTargets.All, 200f);

@@ -40,6 +40,23 @@ public class OyunTestleri : OyunTesti
         Assert.Contains("Text_OldurulenZombi: 6", ekran);
     }
 
+    [Fact]
+    public void J8_DepodaBosCanavarYoksaDalgaOnsuzSurer()
+    {
+        TekOyunculuBaslat();
+        foreach (var zombi in CanavarDeposu.Zombiler) zombi.gameObject.SetActive(true);
+        string ekran = "";
+        for (int t = 0; t < 60 && !ekran.Contains("Text_SuankiLevel: 2"); t++)
+        {
+            foreach (var canavar in AktifCanavarlar())
+                for (int i = 0; i < 3; i++) canavar.GetComponent<ZombiCanAI>().HasarAl(7, "Player");
+            ekran = Calistir("wait 0.5");
+        }
+        Assert.Contains("Text_SuankiLevel: 2", ekran);
+        Assert.Equal(3, OyunIciStaticDegiskenler.OldurulenYeti + OyunIciStaticDegiskenler.OldurulenAstro + OyunIciStaticDegiskenler.OldurulenSkeleton);
+        Assert.Equal(0, OyunIciStaticDegiskenler.OldurulenZombi);
+    }
+
     static GameObject Oyuncu() { return Referanslar.OYUNCULAR[0].gameObject; }
 
     [Fact]
