@@ -51,6 +51,7 @@ public class AdmobManager : MonoBehaviour
         string aalyn = string.Empty;
         aalyn = inter_id_android;
 
+        if (inter_reklamObjesi != null) inter_reklamObjesi.Destroy();
         inter_reklamObjesi = new InterstitialAd(aalyn);
         AdRequest request5 = new AdRequest.Builder().Build();
         inter_reklamObjesi.LoadAd(request5);

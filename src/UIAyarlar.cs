@@ -65,8 +65,8 @@ public class UIAyarlar : MonoBehaviour {
 
 		}else{
 
-			// Any other value is stored as the sound level, not as a language.
-			PlayerPrefs.SetInt (PREF_SES,dil);
+			// Any other value is the language's own index.
+			PlayerPrefs.SetInt (PREF_DIL,dil);
 		}
 
 		MenuSesleri.instance.Cal (MenuSesleri.instance.ButonClick);

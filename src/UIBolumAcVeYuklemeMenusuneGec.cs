@@ -37,7 +37,7 @@ public class UIBolumAcVeYuklemeMenusuneGec : MonoBehaviour
 
 		for(int i=0; i<ZombiBilgileri.Length;i++)
 		{
-			ZombiBilgileri[Random.Range(0,ZombiBilgileri.Length)].SetActive(false);
+			ZombiBilgileri[i].SetActive(false);
 		}
 		// One info panel is picked at random to show during loading.
 		ZombiBilgileri[Random.Range(0,ZombiBilgileri.Length)].SetActive(true);

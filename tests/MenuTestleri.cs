@@ -39,6 +39,10 @@ public class MenuTestleri : OyunTesti
         Assert.Contains("Dil0: ENGLISH", ekran);
         Assert.Contains("Text_MuzikYuzde: %0", ekran);
         Assert.Contains("Text_MuzikYuzde: %100", Calistir("tap UIAyarlar.MuzikDurumunuDegistir"));
+        // A language picked by its own index changes the language, not the sound level.
+        ekran = Calistir("tap UIAyarlar.Dildegistir 2");
+        Assert.Contains("Dil2: DEUTSCH", ekran);
+        Assert.Contains("Text_SesYuzde: %95", ekran);
         // The next start reads them back.
         PlayerPrefs.FilePath = Prefs;
         Engine.LoadScene("AnaMenu");

@@ -36,5 +36,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() { return loaded; }
         public void Show() { Console.WriteLine("[ad] interstitial shown: " + unitId); }
+        public void Destroy() { }
     }
 }
