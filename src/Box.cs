@@ -72,7 +72,9 @@ public class Box : MonoBehaviour
             yield return null;
         }
 
-        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
+        // Online, only the master may take the box off the network; every other client removes
+        // its own copy.
+        if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && PhotonNetwork.isMasterClient)
         {
             PhotonNetwork.Destroy(gameObject);
         }

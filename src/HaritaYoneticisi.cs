@@ -25,7 +25,7 @@ public class HaritaYoneticisi : MonoBehaviour
     void Baslangic()
     {
         //SEÇİLEN BİR HARİTA VAR MI
-        if (UITekOyunculu.SECILEN_HARITA_NO != -1 && Haritalar[UITekOyunculu.SECILEN_HARITA_NO].gameObject!=null)
+        if (UITekOyunculu.SECILEN_HARITA_NO != -1 && Haritalar[UITekOyunculu.SECILEN_HARITA_NO]!=null)
         {
             //Bütün haritaları kapat
             for (int i = 0; i < Haritalar.Length; i++)

@@ -17,14 +17,14 @@ public class Mayin : MonoBehaviour {
     /// <param name="col"></param>
     void OnTriggerEnter(Collider col) {
         // Triggers match on the collider's name, while collisions below match on its tag.
-        if (col.name.Contains("MayinAlgilayici")) {
+        if (col.name.Contains("MayinAlgilayici") && !patladik) {
             patladik = true;
             StartCoroutine(Patla());
         }
     }
 
     void OnCollisionEnter(Collision col) {
-        if (col.gameObject.tag.Contains("MayinAlgilayici")) {
+        if (col.gameObject.tag.Contains("MayinAlgilayici") && !patladik) {
             patladik = true;
             StartCoroutine(Patla());
         }

@@ -182,7 +182,7 @@ public class OyuncuColliderKontrol : MonoBehaviour {
 
 	void CanProgressUIAyarla(){
 		StopCoroutine ("LevelProgressiniLerple");
-		StartCoroutine (LevelProgressiniLerple ());
+		StartCoroutine ("LevelProgressiniLerple");
 	}
 
 	IEnumerator LevelProgressiniLerple() {

@@ -18,7 +18,7 @@ public class OyuncuKiyafetKontrol : MonoBehaviour {
 
 				int kostum = PlayerPrefs.GetInt (UIStore.PREF_OYUNCU_KIYAFET, -1);
 
-				photonView.RPC ("KarakterKostumSec", PhotonTargets.All, kostum);
+				photonView.RPC ("KarakterKostumSec", PhotonTargets.AllBuffered, kostum);
 			}
 		}else{
 			int kostum = PlayerPrefs.GetInt (UIStore.PREF_OYUNCU_KIYAFET, -1);

@@ -52,9 +52,8 @@ public	class OyuncuOzellik : MonoBehaviour {
 			OyuncuSilahKontrol silah = GetComponent<OyuncuSilahKontrol>();
 			for(int i = 0; i < silah.SilahaGoreYurumeHizi.Length; i++)
 			{
-				// The result is truncated to whole numbers even though the array holds floats,
-				// e.g. 3.5 becomes 4.375 and then 4.
-				silah.SilahaGoreYurumeHizi[i] = (int)(silah.SilahaGoreYurumeHizi[i]*1.25f);
+				// e.g. 3.5 becomes 4.375.
+				silah.SilahaGoreYurumeHizi[i] = silah.SilahaGoreYurumeHizi[i]*1.25f;
 			}
 		}
 		else if(perk == 2)

@@ -135,9 +135,6 @@ public class OyuncuSilahKontrol : MonoBehaviour {
 
 		ElBombasiSayisi = elbombasi;
 
-		SilahSec(SILAH_NO);
-		ElbombasiTextYenile();
-
 		//SARJOR BOL		
 		for(int i = 0; i < MermiAtesEfektleri.Length; i++)
 		{
@@ -148,7 +145,10 @@ public class OyuncuSilahKontrol : MonoBehaviour {
 
 		// Only the selected weapon stays visible after every other one is hidden.
 		Silahlar[SILAH_NO].SetActive(true);
-		
+
+		// Selected once the magazines are full, so selecting it starts no reload.
+		SilahSec(SILAH_NO);
+		ElbombasiTextYenile();
 	}
 	
 	void Baslangic()
@@ -187,6 +187,9 @@ public class OyuncuSilahKontrol : MonoBehaviour {
 
 	void SarjorTextYenile()
 	{
+		// The HUD is shared: only this client's own player writes to it.
+		if(OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && !photonView.isMine)
+			return;
 		ui.ToplamMermiSarjorSilahYenile(SilahSarjorKapasitesi[SILAH_NO],Sarjor[SILAH_NO],SILAH_NO);
 	}
 
@@ -199,6 +202,8 @@ public class OyuncuSilahKontrol : MonoBehaviour {
 
 	void ElbombasiTextYenile()
 	{
+		if(OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && !photonView.isMine)
+			return;
 		ui.ElBombasiTextYenile(ElBombasiSayisi);
 	}
 
@@ -680,7 +685,9 @@ public class OyuncuSilahKontrol : MonoBehaviour {
 		AktifAtisSaniyesi = 60f/(AktifDakikaBasiAtes[SILAH_NO]);
 
 		// The swap button shows the pistol (slot 4) while another weapon is held and the primary
-		// while the pistol is held.
+		// while the pistol is held; only for this client's own player.
+		if(OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER && !photonView.isMine)
+			return;
 		if(silah != 4)
 			ui.SilahSecButon(4);
 		else

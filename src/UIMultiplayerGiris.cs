@@ -100,9 +100,9 @@ public class UIMultiplayerGiris : MonoBehaviour
 		OyuncuResimleri[sira].SetActive(true);
 		OyuncuIsimleri[sira].GetComponent<UnityEngine.UI.Text>().text = name;
 		OyuncuIsimleri[sira].SetActive(true);
-		// Announcing a slot shows it as not ready.
-		OyuncuReady[sira].SetActive(false);
-		OyuncuNotReady[sira].SetActive(true);
+		// Announcing a slot shows its ready state as last received.
+		OyuncuReady[sira].SetActive(Ready[sira]);
+		OyuncuNotReady[sira].SetActive(!Ready[sira]);
 	}
 
 	void OyuncuDurumGonderP()

@@ -88,6 +88,8 @@ public class CokOyunculuTestleri : CokOyunculuTesti
     [Fact]
     public void J20_AgUzerindenOyun()
     {
+        PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, 2);
+        PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_EL_BOMBASI, 5);
         using (var kuran = OdaKuran("Ag"))
         {
             Katil("Ag");
@@ -98,6 +100,8 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             for (int i = 0; i < 20 && Referanslar.OYUNCULAR.Count < 2; i++) Ben("wait 0.1");
             var benim = Referanslar.OYUNCULAR.Single(t => t.GetComponent<PhotonView>().isMine);
             var onun = Referanslar.OYUNCULAR.Single(t => t != benim);
+            // The HUD shows this player's own shotgun and grenades, not the other's pistol.
+            Assert.Matches("Text_Sarjor: [0-8]/8[^0-9].*Text_ElBombasi: 105", Ben("wait 0.5").Replace("\n", " "));
             // Each copy is named and tagged after its owner, on both machines.
             foreach (string ekran in new[] { Ben("wait 0.1"), kuran.Ekran() })
             {

@@ -25,8 +25,8 @@ public class FizikTestleri : OyunTesti
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, 2);
-        TekOyunculuBaslat();
-        Assert.Contains("Text_Sarjor: 8/8", Calistir("wait 3.5"));
+        // The magazines are full at spawn: the first shot goes off at once.
+        Assert.Contains("Text_Sarjor: 8/8", TekOyunculuBaslat());
         Assert.Contains("Text_Sarjor: 7/8", Calistir("set UIOyunIci.ATES_EDILIYOR_BUTON true", "wait 0.1", "set UIOyunIci.ATES_EDILIYOR_BUTON false"));
         Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "Mermi(Clone)"));
         // The shotgun fires 60 a minute: one shot a second.

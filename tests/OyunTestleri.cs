@@ -124,6 +124,7 @@ public class OyunTestleri : OyunTesti
         Assert.Equal(perk == 0 ? 24f : 20f, silah.SilahMenzil[1], 3);
         Assert.Equal(perk == 0 ? 12f : 10f, Bul<OyuncuKameraTakip>().kameraBaslangicPozisyonu.x, 3);
         Assert.Equal(perk == 1 ? 5f : 4f, silah.SilahaGoreYurumeHizi[4]);
+        Assert.Equal(perk == 1 ? 3.75f : 3f, silah.SilahaGoreYurumeHizi[1]);
     }
 
     [Fact]
