@@ -52,7 +52,7 @@ public	class OyuncuOzellik : MonoBehaviour {
 			OyuncuSilahKontrol silah = GetComponent<OyuncuSilahKontrol>();
 			for(int i = 0; i < silah.SilahaGoreYurumeHizi.Length; i++)
 			{
-				// e.g. 3.5 becomes 4.375.
+				// Speeds keep their fractions, e.g. 3.5 becomes 4.375.
 				silah.SilahaGoreYurumeHizi[i] = silah.SilahaGoreYurumeHizi[i]*1.25f;
 			}
 		}

@@ -120,17 +120,17 @@ public class CokOyunculuTestleri : CokOyunculuTesti
             var noktalar = GameObject.FindGameObjectsWithTag("ZombiNoktalari").Select(n => n.transform.position).ToList();
             System.Func<Transform, Vector3> nokta = t => noktalar.OrderBy(n => Vector3.Distance(n, t.position)).First();
             var cikis = new System.Collections.Generic.Dictionary<Transform, (Vector3 nokta, float zaman)>();
-            int denetlenen = 0;
-            for (int i = 0; i < 150 && denetlenen < 3; i++)
+            var denetlenen = new System.Collections.Generic.HashSet<Transform>();
+            for (int i = 0; i < 150 && denetlenen.Count < 3; i++)
             {
                 Ben("wait 0.1");
                 foreach (var c in AktifCanavarlar().Select(c => c.transform).Where(c => !c.name.StartsWith("Astro")))
                 {
                     if (!cikis.ContainsKey(c)) cikis[c] = (nokta(c), Time.time);
-                    else if (Time.time - cikis[c].zaman >= 1 && cikis[c].zaman >= 0) { Assert.Equal(cikis[c].nokta, nokta(c)); cikis[c] = (cikis[c].nokta, -1); denetlenen++; }
+                    else if (Time.time - cikis[c].zaman >= 1 && denetlenen.Add(c)) Assert.Equal(cikis[c].nokta, nokta(c));
                 }
             }
-            Assert.Equal(3, denetlenen);
+            Assert.Equal(3, denetlenen.Count);
             Assert.Equal(new[] { 6, 4, 4, 4 }, new[] { CanavarDeposu.Zombiler.Count, CanavarDeposu.Yetiler.Count, CanavarDeposu.Astrolar.Count, CanavarDeposu.Skeletonlar.Count });
             var canavar = cikis.Keys.First();
             Assert.True(Vector3.Distance(canavar.position, Vector3.zero) < 20, "the master's monster came out here too");
