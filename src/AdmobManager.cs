@@ -48,13 +48,10 @@ public class AdmobManager : MonoBehaviour
 
     void showIntersitial()
     {
-        string aalyn = string.Empty;
-        aalyn = inter_id_android;
-
         if (inter_reklamObjesi != null) inter_reklamObjesi.Destroy();
-        inter_reklamObjesi = new InterstitialAd(aalyn);
-        AdRequest request5 = new AdRequest.Builder().Build();
-        inter_reklamObjesi.LoadAd(request5);
+        inter_reklamObjesi = new InterstitialAd(inter_id_android);
+        AdRequest request = new AdRequest.Builder().Build();
+        inter_reklamObjesi.LoadAd(request);
 
         StartCoroutine(ReklamiGoster());
     }
@@ -69,10 +66,7 @@ public class AdmobManager : MonoBehaviour
 
     void RequestBanner()
     {
-        string aalyn = string.Empty;
-        aalyn = banner_id_android;
-
-        bannerView = new BannerView(aalyn, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(banner_id_android, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
     }

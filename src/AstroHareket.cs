@@ -70,7 +70,7 @@ public class AstroHareket : MonoBehaviour
     {
         if (Ozellikler.Ocontroller.Length > 0)
         {
-            anim.runtimeAnimatorController = (RuntimeAnimatorController)Ozellikler.Ocontroller[UnityEngine.Random.Range(0, Ozellikler.Ocontroller.Length)];
+            anim.runtimeAnimatorController = Ozellikler.Ocontroller[UnityEngine.Random.Range(0, Ozellikler.Ocontroller.Length)];
         }
 
         anim.speed = Ozellikler.HareketHizi;

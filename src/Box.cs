@@ -59,11 +59,6 @@ public class Box : MonoBehaviour
 
     IEnumerator Alindi()
     {
-        float Hiz = 0.0025f;
-        float yukseklik = 5f;
-
-        float ilerlemeZamani = Time.deltaTime * Hiz;
-
         renderer.enabled = false;
 
         while (AlindiIcon.position.y < 10)

@@ -41,10 +41,10 @@ public class OyuncuGenarate : MonoBehaviour {
 		if(!PhotonNetwork.isMasterClient)
 			dogusNoktasi=1;
 		// The "Oyuncu" prefab is loaded by name from Resources and is visible to the whole room.
-		GameObject Oyuncu = PhotonNetwork.Instantiate("Oyuncu",OyuncuDogusNoktalari[dogusNoktasi].transform.position,Quaternion.identity, 0);
+		PhotonNetwork.Instantiate("Oyuncu",OyuncuDogusNoktalari[dogusNoktasi].transform.position,Quaternion.identity, 0);
 	}
 
 	private void OyuncuOlusturSingleplayer(){
-		GameObject Oyuncu = Instantiate (OyuncuPrefab, OyuncuDogusNoktalari [0].transform.position, Quaternion.identity) as GameObject;
+		Instantiate (OyuncuPrefab, OyuncuDogusNoktalari [0].transform.position, Quaternion.identity);
 	}
 }

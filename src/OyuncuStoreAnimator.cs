@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class OyuncuStoreAnimator : MonoBehaviour
 {
@@ -21,9 +20,6 @@ public class OyuncuStoreAnimator : MonoBehaviour
 	
 	//KOMPONENT
 	private UIOyunIci ui;
-	
-	private static Dictionary<string,int> lf;
-	private static Dictionary<string,int> lg;
 	
 	private PhotonView photonView;
 	

@@ -53,7 +53,7 @@ public class ZombiGenarator : MonoBehaviour {
     void Start() {
         //Bana ait transform
         cikarmaBasladi = false;
-        myTranform = base.transform;
+        myTranform = transform;
         photonView = GetComponent<PhotonView>();
         Baslangic();
     }
