@@ -183,14 +183,14 @@ public class AstroHareket : MonoBehaviour
     }
     Transform EnYakiniOyuncuyuDonur()
     {
-        float[] arr = new float[Referanslar.OYUNCULAR.Count];
+        float[] mesafeler = new float[Referanslar.OYUNCULAR.Count];
         for (int i = 0; i < Referanslar.OYUNCULAR.Count; i++)
         {
-            Vector3 obj = Referanslar.OYUNCULAR[i].position;
-            arr[i] = Vector3.Distance(obj, myTransform.position);
+            Vector3 oyuncu = Referanslar.OYUNCULAR[i].position;
+            mesafeler[i] = Vector3.Distance(oyuncu, myTransform.position);
         }
         // Picks the closest player; on a tie the first one in the list wins.
-        return Referanslar.OYUNCULAR[Lowest(arr)];
+        return Referanslar.OYUNCULAR[Lowest(mesafeler)];
     }
     private int Lowest(float[] f)
     {     

@@ -181,14 +181,14 @@ public class SkeletonHaraket : MonoBehaviour
     /// </summary>
     Transform EnYakiniOyuncuyuDonur()
     {
-        float[] tmp = new float[Referanslar.OYUNCULAR.Count];
+        float[] mesafeler = new float[Referanslar.OYUNCULAR.Count];
         for (int i = 0; i < Referanslar.OYUNCULAR.Count; i++)
         {
             Vector3 oyuncu = Referanslar.OYUNCULAR[i].position;
-            tmp[i] = Vector3.Distance(oyuncu, myTransform.position);
+            mesafeler[i] = Vector3.Distance(oyuncu, myTransform.position);
         }
 
-        return Referanslar.OYUNCULAR[Lowest(tmp)];
+        return Referanslar.OYUNCULAR[Lowest(mesafeler)];
     }
 
     // Returns the Index of the lowest float in an array of floats

@@ -151,8 +151,8 @@ public class UICokOyunculuMenu : MonoBehaviour {
 	}
 
 
-	public void HaritaSec(int a){
-		if(a==-1){
+	public void HaritaSec(int yon){
+		if(yon==-1){
 			// Moving is allowed only onto a map the player has unlocked; the bounds check comes
 			// first so the index stays in range.
 			if(suan_secili_harita >=1 && HaritaAcikMi(suan_secili_harita -1)){
@@ -164,7 +164,7 @@ public class UICokOyunculuMenu : MonoBehaviour {
 				UITekOyunculu.SECILEN_HARITA_NO=suan_secili_harita;
 				MenuSesleri.instance.Cal (MenuSesleri.instance.ButonClick);
 			}
-		}else if(a==1){
+		}else if(yon==1){
 			if(suan_secili_harita < Haritalar.Length - 1 && HaritaAcikMi(suan_secili_harita +1)){
 				for(int i=0;i<Haritalar.Length;i++){
 					Haritalar[i].SetActive(false);
