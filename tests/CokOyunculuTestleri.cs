@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J6, J7, J19, J20: connecting, rooms, the lobby and networked play.
+/// Connecting, rooms, the lobby and networked play.
 public class CokOyunculuTestleri : CokOyunculuTesti
 {
     [Fact]
-    public void J6_BaglanirSunucuYoksaHataVerir()
+    public void BaglanirSunucuYoksaHataVerir()
     {
         Assert.Contains("YuklemeText: Connecting", Ben("tap UIAnaMenu.CokOyunculuAc"));
         Assert.Contains("AltMenu_SecmeButonlari/CREATEGAME: CREATE GAME", BenBekle("Menu_CokOyunculu", 2));
@@ -20,7 +20,7 @@ public class CokOyunculuTestleri : CokOyunculuTesti
     }
 
     [Fact]
-    public void J7_AdlaKurulanOdayaAdlaKatilinirHaritaGelir()
+    public void AdlaKurulanOdayaAdlaKatilinirHaritaGelir()
     {
         using (var kuran = OdaKuran("Oda1", harita: 1))
         {
@@ -34,7 +34,7 @@ public class CokOyunculuTestleri : CokOyunculuTesti
     }
 
     [Fact]
-    public void J7_KatilmaVeKurmaHatalari()
+    public void KatilmaVeKurmaHatalari()
     {
         using (var kuran = OdaKuran("Oda1"))
         {
@@ -60,7 +60,7 @@ public class CokOyunculuTestleri : CokOyunculuTesti
     }
 
     [Fact]
-    public void J19_LobiIsimlerHazirVeSohbet()
+    public void LobiIsimlerHazirVeSohbet()
     {
         using (var kuran = OdaKuran("Lobi"))
         {
@@ -86,7 +86,7 @@ public class CokOyunculuTestleri : CokOyunculuTesti
     }
 
     [Fact]
-    public void J20_AgUzerindenOyun()
+    public void AgUzerindenOyun()
     {
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, 2);
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_EL_BOMBASI, 5);

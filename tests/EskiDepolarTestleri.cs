@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J22: the older pools and generator, in the scene the host gives them.
+/// The older pools and generator, in the scene the host gives them.
 public class EskiDepolarTestleri : OyunTesti
 {
     [Fact]
-    public void J22_EskiDepolarDoluVeGenaratorBirCanavarCikarir()
+    public void EskiDepolarDoluVeGenaratorBirCanavarCikarir()
     {
         Engine.LoadScene("EskiDepolar");
         Engine.Step();

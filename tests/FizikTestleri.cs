@@ -2,13 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J10, J11, J13, J16, J17: shots, blasts, hits and pickups through the physics stand-in.
+/// Shots, blasts, hits and pickups through the physics stand-in.
 public class FizikTestleri : OyunTesti
 {
     static OyuncuSilahKontrol Silah() { return Referanslar.OYUNCULAR[0].GetComponent<OyuncuSilahKontrol>(); }
 
     [Fact]
-    public void J10_OtomatikAtesYalnizOndekiCanavaraVeSarjor()
+    public void OtomatikAtesYalnizOndekiCanavaraVeSarjor()
     {
         TekOyunculuBaslat();
         var canavar = CanavarKoy(new Vector3(0, 0, -6));
@@ -21,7 +21,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J10_ElleAtesHizSarjorDegistirmeVeSilahDegisimi()
+    public void ElleAtesHizSarjorDegistirmeVeSilahDegisimi()
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, 2);
@@ -39,7 +39,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J10_SifirdaKendiligindenDoldurur()
+    public void SifirdaKendiligindenDoldurur()
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         TekOyunculuBaslat();
@@ -50,7 +50,7 @@ public class FizikTestleri : OyunTesti
     [Theory]
     [InlineData(4, 0.8f)]
     [InlineData(1, 0.6f)]
-    public void J10_SilahaGoreHasar(int silah, float kalan)
+    public void SilahaGoreHasar(int silah, float kalan)
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, silah);
@@ -63,7 +63,7 @@ public class FizikTestleri : OyunTesti
     [Theory]
     [InlineData(0, "ElBombasi")]
     [InlineData(3, "RPGRoket")]
-    public void J11_ElBombasiVeRoketPatlamasiCanavaraVurur(int cephane, string mermi)
+    public void ElBombasiVeRoketPatlamasiCanavaraVurur(int cephane, string mermi)
     {
         PlayerPrefs.SetInt(UIStore.PREF_SECILEN_AMMUNATION, cephane);
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
@@ -81,7 +81,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J11_CanavaraDegerekBelirenElBombasiPatlar()
+    public void CanavaraDegerekBelirenElBombasiPatlar()
     {
         PlayerPrefs.SetInt(UIStore.PREF_SECILEN_AMMUNATION, 0);
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
@@ -97,7 +97,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J11_MayinVeC4()
+    public void MayinVeC4()
     {
         PlayerPrefs.SetInt(UIStore.PREF_SECILEN_AMMUNATION, 1);
         TekOyunculuBaslat();
@@ -124,7 +124,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J13_DarbelerCanDestegiVeOlum()
+    public void DarbelerCanDestegiVeOlum()
     {
         TekOyunculuBaslat();
         var oyuncu = Referanslar.OYUNCULAR[0];
@@ -162,7 +162,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J16_TaretlerCanliCanavarlariIzler()
+    public void TaretlerCanliCanavarlariIzler()
     {
         TekOyunculuBaslat();
         var canavar = CanavarKoy(new Vector3(0, 0, -8));
@@ -179,7 +179,7 @@ public class FizikTestleri : OyunTesti
     }
 
     [Fact]
-    public void J17_KutuAltinVeEngeller()
+    public void KutuAltinVeEngeller()
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         TekOyunculuBaslat();

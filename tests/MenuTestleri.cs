@@ -2,13 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J1, J2, J3, J4, J5, J21: the main menu scene.
+/// The main menu scene.
 public class MenuTestleri : OyunTesti
 {
     static string[] Calinan() { return Bul<MenuSesleri>().GetComponent<AudioSource>().Played.Select(c => c.name).ToArray(); }
 
     [Fact]
-    public void J1_MenulerArasiGezinti()
+    public void MenulerArasiGezinti()
     {
         string ekran = Calistir("tap UIAnaMenu.TekOyunculuAc");
         Assert.Contains("Menu_TekOyunculu/AltMenu_EndlessHaritalar/Harita0: CITY", ekran);
@@ -26,7 +26,7 @@ public class MenuTestleri : OyunTesti
     }
 
     [Fact]
-    public void J2_AyarlarKaydedilirVeSesKaynaklarinaUygulanir()
+    public void AyarlarKaydedilirVeSesKaynaklarinaUygulanir()
     {
         string ekran = Calistir("tap UIAnaMenu.AyarlarAc", "tap UIAyarlar.SesDurumunuArttir", "tap UIAyarlar.SesDurumunuAzalt",
             "tap UIAyarlar.MuzikDurumunuAzalt", "tap UIAyarlar.MuzikDurumunuAzalt", "tap UIAyarlar.Dildegistir -2", "tap UIAyarlar.AtakDurumunuDegistir 0");
@@ -52,7 +52,7 @@ public class MenuTestleri : OyunTesti
     }
 
     [Fact]
-    public void J3_StoreAlVeKusan()
+    public void StoreAlVeKusan()
     {
         PlayerPrefs.SetInt(UIStore.PREF_ALTIN_SAYISI, 400);
         Engine.LoadScene("AnaMenu");
@@ -92,7 +92,7 @@ public class MenuTestleri : OyunTesti
     }
 
     [Fact]
-    public void J4_AcikHaritaOyunuBaslatirKilitliReddedilir()
+    public void AcikHaritaOyunuBaslatirKilitliReddedilir()
     {
         Calistir("tap UIAnaMenu.TekOyunculuAc", "tap UITekOyunculu.HaritaSec 1", "wait 1.5");
         Assert.Equal("AnaMenu", Engine.ActiveScene);
@@ -105,7 +105,7 @@ public class MenuTestleri : OyunTesti
     }
 
     [Fact]
-    public void J5_BannerHerAcilistaGecisReklamiAltincida()
+    public void BannerHerAcilistaGecisReklamiAltincida()
     {
         Assert.Contains("[ad] banner shown", Cikti.ToString());
         for (int i = 0; i < 4; i++) { Engine.LoadScene("AnaMenu"); Engine.Step(); }
@@ -118,7 +118,7 @@ public class MenuTestleri : OyunTesti
     }
 
     [Fact]
-    public void J21_KucukParcalar()
+    public void KucukParcalar()
     {
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         var arkaPlan = Nesne("Menu_ArkaPlan").transform;

@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J8, J9, J14, J15, J18: the game scene in single player.
+/// The game scene in single player.
 public class OyunTestleri : OyunTesti
 {
     [Fact]
-    public void J8_DalgalarSeviyeSeviyeGelirSonundaHayattaKalinir()
+    public void DalgalarSeviyeSeviyeGelirSonundaHayattaKalinir()
     {
         string ekran = TekOyunculuBaslat();
         Assert.Contains("LevelGecisText: GET READY !", ekran);
@@ -41,7 +41,7 @@ public class OyunTestleri : OyunTesti
     }
 
     [Fact]
-    public void J8_DepodaBosCanavarYoksaDalgaOnsuzSurer()
+    public void DepodaBosCanavarYoksaDalgaOnsuzSurer()
     {
         TekOyunculuBaslat();
         foreach (var zombi in CanavarDeposu.Zombiler) zombi.gameObject.SetActive(true);
@@ -60,7 +60,7 @@ public class OyunTestleri : OyunTesti
     static GameObject Oyuncu() { return Referanslar.OYUNCULAR[0].gameObject; }
 
     [Fact]
-    public void J9_HareketKosmaAnimasyonSesVeKamera()
+    public void HareketKosmaAnimasyonSesVeKamera()
     {
         TekOyunculuBaslat();
         var oyuncu = Oyuncu().transform;
@@ -88,7 +88,7 @@ public class OyunTestleri : OyunTesti
     }
 
     [Fact]
-    public void J14_BitisEkraniAltiniVeLeveliSaklar()
+    public void BitisEkraniAltiniVeLeveliSaklar()
     {
         TekOyunculuBaslat();
         Calistir("set UIOyunIci.POZISYON_BUTON 0 0 1", "wait 1.5", "set UIOyunIci.POZISYON_BUTON 0 0 0");
@@ -111,7 +111,7 @@ public class OyunTestleri : OyunTesti
     [InlineData(1, "Text_Sarjor: 30/30")]
     [InlineData(2, "CAN_TEXT: 150")]
     [InlineData(3, "Text_Sarjor: 45/45")]
-    public void J15_StoreSecimleriOyuncudaGecerli(int perk, string hud)
+    public void StoreSecimleriOyuncudaGecerli(int perk, string hud)
     {
         PlayerPrefs.SetInt(OyuncuSilahKontrol.PREF_BIRINCIL_SILAH_NO, 1);
         PlayerPrefs.SetInt(UIStore.PREF_OYUNCU_KIYAFET, 2);
@@ -128,7 +128,7 @@ public class OyunTestleri : OyunTesti
     }
 
     [Fact]
-    public void J18_YalnizSecilenHaritaVeOnunYollari()
+    public void YalnizSecilenHaritaVeOnunYollari()
     {
         PlayerPrefs.SetInt(HaritaYoneticisi.PREF_HARITADA_KALINAN_LEVEL + "2", 3);
         TekOyunculuBaslat(1);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// J12: the monsters find their way to the player over the A* grid.
+/// The monsters find their way to the player over the A* grid.
 public class YolTestleri : OyunTesti
 {
     [Theory]
@@ -10,7 +10,7 @@ public class YolTestleri : OyunTesti
     [InlineData("Yeti")]
     [InlineData("Skeleton")]
     [InlineData("Astro")]
-    public void J12_CanavarEngelinEtrafindanDolanipSaldirir(string tur)
+    public void CanavarEngelinEtrafindanDolanipSaldirir(string tur)
     {
         PlayerPrefs.SetInt("AUTO_SALDIR", 0);
         TekOyunculuBaslat();
@@ -42,7 +42,7 @@ public class YolTestleri : OyunTesti
     }
 
     [Fact]
-    public void J12_AstroIlkYolunBesteDordundeBelirir()
+    public void AstroIlkYolunBesteDordundeBelirir()
     {
         TekOyunculuBaslat();
         AstroHareket astro = null;
@@ -61,7 +61,7 @@ public class YolTestleri : OyunTesti
     }
 
     [Fact]
-    public void J12_YoluOlmayanCanavarinYoluYok()
+    public void YoluOlmayanCanavarinYoluYok()
     {
         TekOyunculuBaslat();
         foreach (var (x, z, en, boy) in new[] { (0f, 3f, 7f, 1f), (0f, -3f, 7f, 1f), (3f, 0f, 1f, 7f), (-3f, 0f, 1f, 7f) })
