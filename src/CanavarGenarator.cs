@@ -322,48 +322,52 @@ public class CanavarGenarator : MonoBehaviour
     /// </summary>
     private void ZombiCikartP()
     {
+        int nokta = UnityEngine.Random.Range(0, GenaratorPozlari.Count);
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            ZombiCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            ZombiCikart(nokta);
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("ZombiCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            photonView.RPC("ZombiCikart", PhotonTargets.All, nokta);
         }
     }
     private void YetiCikartP()
     {
+        int nokta = UnityEngine.Random.Range(0, GenaratorPozlari.Count);
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            YetiCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            YetiCikart(nokta);
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("YetiCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            photonView.RPC("YetiCikart", PhotonTargets.All, nokta);
         }
     }
 
     private void AstroCikartP()
     {
+        int nokta = UnityEngine.Random.Range(0, GenaratorPozlari.Count);
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            AstroCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            AstroCikart(nokta);
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("AstroCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            photonView.RPC("AstroCikart", PhotonTargets.All, nokta);
         }
     }
 
     private void SkeletonCikartP()
     {
+        int nokta = UnityEngine.Random.Range(0, GenaratorPozlari.Count);
         if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.SINGLEPLAYER)
         {
-            SkeletonCikart(UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            SkeletonCikart(nokta);
         }
         else if (OyunDurumKontrol.OYUN_MOD == OyunDurumKontrol.OyunMod.MULTIPLAYER)
         {
-            photonView.RPC("SkeletonCikart", PhotonTargets.All, UnityEngine.Random.Range(0, GenaratorPozlari.Count));
+            photonView.RPC("SkeletonCikart", PhotonTargets.All, nokta);
         }
     }
 
